@@ -1,0 +1,13 @@
+using System;
+
+[Serializable]
+public class ActionVO
+{
+    /// <summary>
+    /// 动作编号
+    /// </summary>
+    public int actionNo;
+
+
+
+}
