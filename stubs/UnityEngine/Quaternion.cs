@@ -64,7 +64,7 @@ namespace UnityEngine
         private static float Wrap(float degrees)
         {
             float d = degrees % 360f;
-            return d < 0 ? d + 360f : d;
+            return d < 0 ? d + 360f : d + 0f;
         }
 
         /// <summary>The shortest rotation turning one direction into the other.</summary>
