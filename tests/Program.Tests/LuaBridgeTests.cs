@@ -108,4 +108,24 @@ public class LuaBridgeTests
         Assert.Equal(new[] { "onEvent(login, wechat)", "onProfileSignIn(QQ, user1)", "setLocation(39.5, 116.25)",
             "setFirstLaunchEvent(a|b)" }, Umeng.UmengAnalytics.Calls);
     }
+
+    [Fact]
+    public void WorldMapMouseUp()
+    {
+        Player.Reset();
+        Lua("UIAllWorldWarModule = { MouseUp = function(go) UIAllWorldWarModule.hits[#UIAllWorldWarModule.hits + 1] = go.name end, hits = {} }");
+        var check = new GameObject("Map").AddComponent<WorldMapCheckClick>();
+        Player.MouseUp(0);
+        Player.Tick();
+        check.setCheck();
+        Player.Tick();
+        Player.MouseUp(1);
+        Player.Tick();
+        Player.MouseUp(0);
+        Player.Tick();
+        Player.MouseUp(0);
+        Player.Tick();
+        // Only the first left-button release after setCheck reaches Lua.
+        Assert.Equal(new object[] { 1L, "Map" }, Lua("local h = UIAllWorldWarModule.hits return #h, h[1]"));
+    }
 }
