@@ -40,7 +40,7 @@ function typeof(c)
     local n = cls_types[c]
     if n ~= nil then return gettype(n) end
 end
-local function obj_meta(mt, methods, getters, setters, base)
+local function obj_meta(mt, methods, getters, setters, base, aget, aset)
     local bindex = base and base.__index
     local bnewindex = base and base.__newindex
     mt.__index = function(o, k)
@@ -48,12 +48,14 @@ local function obj_meta(mt, methods, getters, setters, base)
         if m ~= nil then return m end
         local g = getters[k]
         if g ~= nil then return g(o) end
+        if aget and type(k) == 'number' then return aget(o, k) end
         if bindex then return bindex(o, k) end
         return nil
     end
     mt.__newindex = function(o, k, v)
         local s = setters[k]
         if s ~= nil then return s(o, v) end
+        if aset and type(k) == 'number' then return aset(o, k, v) end
         if bnewindex then return bnewindex(o, k, v) end
         error('no writable C# member ' .. tostring(k), 2)
     end
@@ -582,7 +584,14 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
                 }
                 foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
                 {
-                    t = asm.GetType(name, false);
+                    try
+                    {
+                        t = asm.GetType(name, false);
+                    }
+                    catch (ArgumentException)
+                    {
+                        t = null;
+                    }
                     if (t != null)
                     {
                         break;
@@ -651,7 +660,7 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
         }
 
         /// <summary>End of the object part: metatable, methods, getters, setters on top.</summary>
-        internal void FinishObjectMeta(IntPtr L, Type type, Type baseType)
+        internal void FinishObjectMeta(IntPtr L, Type type, Type baseType, LuaDLL.lua_CSFunction arrayIndexer, LuaDLL.lua_CSFunction arrayNewIndexer)
         {
             int meta = LuaAPI.lua_gettop(L) - 3;
             LuaAPI.lua_getref(L, objMetaRef);
@@ -667,7 +676,9 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
             {
                 LuaAPI.lua_pushnil(L);
             }
-            CallOrThrow(L, 5);
+            PushAny(L, arrayIndexer);
+            PushAny(L, arrayNewIndexer);
+            CallOrThrow(L, 7);
             LuaAPI.lua_pushvalue(L, meta);
             metaRefs[type] = LuaAPI.luaL_ref(L);
             LuaAPI.lua_settop(L, meta - 1);

@@ -1,5 +1,6 @@
 // Stand-in for xLua's reflection fallback: registers a type that has no generated wrap through System.Reflection.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -48,7 +49,8 @@ namespace XLua
                     Utils.RegisterFunc(L, Utils.SETTER_IDX, m.Name, Setter(m, false));
                 }
             }
-            Utils.EndObjectRegister(type, L, translator, null, null, null, null, null);
+            bool list = typeof(IList).IsAssignableFrom(type);
+            Utils.EndObjectRegister(type, L, translator, null, null, null, list ? ListGet : null, list ? ListSet : null);
 
             var ctor = new MethodWrap(type, ".ctor", type.GetConstructors(), false);
             Utils.BeginClassRegister(type, L, ctor.Call, 0, 0, 0);
@@ -65,6 +67,25 @@ namespace XLua
                 }
             }
             Utils.EndClassRegister(type, L, translator);
+        }
+
+        /// <summary>list[i] from Lua (0-based, as in C#).</summary>
+        static int ListGet(IntPtr L)
+        {
+            ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
+            IList list = (IList)translator.FastGetCSObj(L, 1);
+            translator.PushAny(L, list[LuaAPI.xlua_tointeger(L, 2)]);
+            return 1;
+        }
+
+        static int ListSet(IntPtr L)
+        {
+            ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
+            IList list = (IList)translator.FastGetCSObj(L, 1);
+            Type t = list.GetType();
+            Type et = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : typeof(object);
+            list[LuaAPI.xlua_tointeger(L, 2)] = translator.GetObject(L, 3, et);
+            return 0;
         }
 
         static int Depth(Type t)

@@ -29,10 +29,13 @@ namespace XLua
             }
         }
 
-        /// <summary>Members not found go on to base_type (the type's own base when null).</summary>
+        /// <summary>
+        /// Members not found go on to base_type (the type's own base when null); number keys go to
+        /// arrayIndexer (obj, i) and arrayNewIndexer (obj, i, v) when given.
+        /// </summary>
         public static void EndObjectRegister(Type type, IntPtr L, ObjectTranslator translator, lua_CSFunction csIndexer, lua_CSFunction csNewIndexer, Type base_type, lua_CSFunction arrayIndexer, lua_CSFunction arrayNewIndexer)
         {
-            translator.FinishObjectMeta(L, type, base_type ?? type.BaseType);
+            translator.FinishObjectMeta(L, type, base_type ?? type.BaseType, arrayIndexer, arrayNewIndexer);
         }
 
         public static void BeginClassRegister(Type type, IntPtr L, lua_CSFunction creator, int class_field_count, int static_getter_count, int static_setter_count)

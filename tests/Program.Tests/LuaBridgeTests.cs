@@ -61,6 +61,12 @@ public class LuaBridgeTests
         Assert.Null(LuaManager.Instance.CallFunction("Nope.Deeper.Fn"));
         Assert.Null(LuaManager.Instance.GetActionScript("Nope.Fn"));
 
+        // Lua files come from the Lua root through require.
+        string dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "LuaRootMod.lua"), "return { v = 7 }");
+        LuaManager.Instance.SetLuaRoot(dir);
+        Assert.Equal(7L, Lua("return require('LuaRootMod').v")[0]);
+
         var e = Assert.Throws<LuaException>(() => LuaManager.Instance.CallFunction("Mod.Bad"));
         Assert.Contains("boom", e.Message);
         // Without the generated DelegateBridge a Lua function can't become a delegate.
