@@ -61,7 +61,7 @@ namespace DG.Tweening
                 return;
             }
             float t = duration <= 0 ? 1 : Math.Min(1, (elapsed - delay) / duration);
-            if (t >= 1)
+            if (t >= 1 - 1e-5f) // float sums of deltaTime may fall just short
             {
                 Finish();
                 return;
