@@ -1,0 +1,8 @@
+/// <summary>
+/// UI层级
+/// </summary>
+public enum EnumLayer
+{
+    Normal,
+    PopWindow
+}

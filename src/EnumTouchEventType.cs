@@ -1,0 +1,11 @@
+/// <summary>
+/// 触摸事件类型
+/// </summary>
+public enum EnumTouchEventType
+{
+    OnClick,
+    OnDown,
+    OnUp,
+    OnEnter,
+    OnExit
+}

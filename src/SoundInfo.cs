@@ -1,0 +1,6 @@
+/// <summary>
+/// 声音信息
+/// </summary>
+public class SoundInfo
+{
+}
