@@ -14,11 +14,11 @@ public class HttpURL
     {
         if (isLocal)
         {
-            BASE_URL = "http://test.gameserver.example";
+            BASE_URL = "http://test.gameserver.example/";
         }
         else
         {
-            BASE_URL = "http://develop.gameserver.example"; 
+            BASE_URL = "http://develop.gameserver.example/"; 
         }
     }
 }

@@ -62,9 +62,9 @@ public class AccountAndDataTests
     public void ServerChoice()
     {
         HttpURL.SelectHttpUrl(true);
-        Assert.Equal("http://test.gameserver.example", HttpURL.BASE_URL);
+        Assert.Equal("http://test.gameserver.example/", HttpURL.BASE_URL);
         HttpURL.SelectHttpUrl(false);
-        Assert.Equal("http://develop.gameserver.example", HttpURL.BASE_URL);
+        Assert.Equal("http://develop.gameserver.example/", HttpURL.BASE_URL);
 
         HttpURLStatus.SetNetEaseUrlStatus(true);
         Assert.True(HttpURLStatus.GetNetEaseUrlStatus());
