@@ -86,7 +86,7 @@ public class LoginPanel : MonoBehaviour
         string nickname = (string)data["userName"];
         nickname = Regex.Replace(nickname, @"\p{Cs}", string.Empty);
         nickname = Regex.Replace(nickname, "{", string.Empty);
-        nickname = Regex.Replace(nickname, "{", string.Empty);
+        nickname = Regex.Replace(nickname, "}", string.Empty);
         nickname = Regex.Replace(nickname, "\"", string.Empty);
         nickname = Regex.Replace(nickname, ":", string.Empty);
         string iconUrl = (string)data["userIcon"];
@@ -106,7 +106,7 @@ public class LoginPanel : MonoBehaviour
         string userName = (string)data["nickname"];
         userName = Regex.Replace(userName, @"\p{Cs}", string.Empty);
         userName = Regex.Replace(userName, "{", string.Empty);
-        userName = Regex.Replace(userName, "{", string.Empty);
+        userName = Regex.Replace(userName, "}", string.Empty);
         userName = Regex.Replace(userName, "\"", string.Empty);
         userName = Regex.Replace(userName, ":", string.Empty);
         string token = (string)data["token"];
@@ -268,7 +268,7 @@ public class LoginPanel : MonoBehaviour
         string nickname = (string)data["userName"];
         nickname = Regex.Replace(nickname, @"\p{Cs}", string.Empty);
         nickname = Regex.Replace(nickname, "{", string.Empty);
-        nickname = Regex.Replace(nickname, "{", string.Empty);
+        nickname = Regex.Replace(nickname, "}", string.Empty);
         nickname = Regex.Replace(nickname, "\"", string.Empty);
         nickname = Regex.Replace(nickname, ":", string.Empty);
         string iconUrl = (string)data["userIcon"];
@@ -282,7 +282,7 @@ public class LoginPanel : MonoBehaviour
         string nickname = (string)data["nickname"];
         nickname = Regex.Replace(nickname, @"\p{Cs}", string.Empty);
         nickname = Regex.Replace(nickname, "{", string.Empty);
-        nickname = Regex.Replace(nickname, "{", string.Empty);
+        nickname = Regex.Replace(nickname, "}", string.Empty);
         nickname = Regex.Replace(nickname, "\"", string.Empty);
         nickname = Regex.Replace(nickname, ":", string.Empty);
         string openid = (string)data["userID"];
@@ -320,7 +320,7 @@ public class LoginPanel : MonoBehaviour
         string name = (string)data["userName"];
         name = Regex.Replace(name, @"\p{Cs}", string.Empty);
         name = Regex.Replace(name, "{", string.Empty);
-        name = Regex.Replace(name, "{", string.Empty);
+        name = Regex.Replace(name, "}", string.Empty);
         name = Regex.Replace(name, "\"", string.Empty);
         name = Regex.Replace(name, ":", string.Empty);
         string iconUrl = (string)data["userIcon"];
@@ -334,7 +334,7 @@ public class LoginPanel : MonoBehaviour
         string name = (string)data["userName"];
         name = Regex.Replace(name, @"\p{Cs}", string.Empty);
         name = Regex.Replace(name, "{", string.Empty);
-        name = Regex.Replace(name, "{", string.Empty);
+        name = Regex.Replace(name, "}", string.Empty);
         name = Regex.Replace(name, "\"", string.Empty);
         name = Regex.Replace(name, ":", string.Empty);
         string iconUrl = (string)data["userIcon"];
