@@ -61,6 +61,12 @@ public class LuaBridgeTests
         Assert.Null(LuaManager.Instance.CallFunction("Nope.Deeper.Fn"));
         Assert.Null(LuaManager.Instance.GetActionScript("Nope.Fn"));
 
+        // Lua files come from the Lua root through require.
+        string dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "LuaRootMod.lua"), "return { v = 7 }");
+        LuaManager.Instance.SetLuaRoot(dir);
+        Assert.Equal(7L, Lua("return require('LuaRootMod').v")[0]);
+
         var e = Assert.Throws<LuaException>(() => LuaManager.Instance.CallFunction("Mod.Bad"));
         Assert.Contains("boom", e.Message);
         // Without the generated DelegateBridge a Lua function can't become a delegate.
@@ -107,5 +113,25 @@ public class LuaBridgeTests
             u:setFirstLaunchEvent({'a', 'b'})");
         Assert.Equal(new[] { "onEvent(login, wechat)", "onProfileSignIn(QQ, user1)", "setLocation(39.5, 116.25)",
             "setFirstLaunchEvent(a|b)" }, Umeng.UmengAnalytics.Calls);
+    }
+
+    [Fact]
+    public void WorldMapMouseUp()
+    {
+        Player.Reset();
+        Lua("UIAllWorldWarModule = { MouseUp = function(go) UIAllWorldWarModule.hits[#UIAllWorldWarModule.hits + 1] = go.name end, hits = {} }");
+        var check = new GameObject("Map").AddComponent<WorldMapCheckClick>();
+        Player.MouseUp(0);
+        Player.Tick();
+        check.setCheck();
+        Player.Tick();
+        Player.MouseUp(1);
+        Player.Tick();
+        Player.MouseUp(0);
+        Player.Tick();
+        Player.MouseUp(0);
+        Player.Tick();
+        // Only the first left-button release after setCheck reaches Lua.
+        Assert.Equal(new object[] { 1L, "Map" }, Lua("local h = UIAllWorldWarModule.hits return #h, h[1]"));
     }
 }
