@@ -4,6 +4,9 @@
 public class GameContext
 {
 
+    //本地资源文件夹（localhost时使用）
+    public static string localAssetURL = "F:\\UnityClient\\WN01_UI\\AssetBundle2\\DoAndroid\\";
+
     /// <summary>
     /// 加载文件的路径
     /// </summary>
@@ -14,7 +17,7 @@ public class GameContext
         {
             if (projectLoad == EnumProjectUrl.localhost)
             {
-                return "F:\\UnityClient\\WN01_UI\\AssetBundle2\\DoAndroid\\";
+                return localAssetURL;
             }
             else
             {
