@@ -39,7 +39,7 @@ public class DragAround : MonoBehaviour ,IBeginDragHandler ,IDragHandler, IEndDr
         Vector2 beginVec = initVec - eventData.position;    // 此次开始拖拽的vec
         // curVec is the centre minus the previous pointer position, so each event turns the dial
         // by the angle the pointer swept in that event.
-        Vector2 curVec = beginVec + eventData.delta;        // 此次vec
+        Vector2 curVec = beginVec - eventData.delta;        // 此次vec
 
         transform.rotation *= Quaternion.FromToRotation(beginVec, curVec);
     }

@@ -122,15 +122,14 @@ public class ResourceTests : IDisposable
         dial.AddComponent<DragAround>();
         dial.transform.position = new Vector3(360, 640, 0);
 
-        // The dial turns by the angle the pointer sweeps round its centre, the other way: the
-        // pointer goes 130 degrees clockwise, the dial 130 anticlockwise, and settles on step 3.
-        Player.Drag(dial, new Vector2(460, 640), new Vector2(295.72f, 563.40f), 10);
+        // The dial follows the pointer round its centre: 130 degrees settles on step 3.
+        Player.Drag(dial, new Vector2(460, 640), new Vector2(295.72f, 716.60f), 10);
         Player.Run(40);
         Assert.Equal(121.0, dial.transform.localEulerAngles.z, 1);
         Assert.Equal(6L, Convert.ToInt64(LuaManager.Instance.luaEnv.DoString("return dialSegment")[0]));
 
         // 140 degrees back gives 341, rounded to step 9, the same position as step 0.
-        Player.Drag(dial, new Vector2(460, 640), new Vector2(283.40f, 704.28f), 10);
+        Player.Drag(dial, new Vector2(460, 640), new Vector2(283.40f, 575.72f), 10);
         Player.Run(40);
         Assert.Equal(1.0, dial.transform.localEulerAngles.z, 1);
         Assert.Equal(9L, Convert.ToInt64(LuaManager.Instance.luaEnv.DoString("return dialSegment")[0]));
