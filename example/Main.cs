@@ -4,13 +4,13 @@ using UnityEngine.StandIn;
 
 /// <summary>
 /// The host's part of the start: the one scene object "GameMain", then the player loop.
-/// Arguments: --streaming-assets DIR, --frames N, --platform NAME.
+/// Arguments: --streaming-assets DIR, --frames N (default: until Application.Quit()), --platform NAME.
 /// </summary>
 public static class Program
 {
     public static void Main(string[] args)
     {
-        int frames = -1;
+        int frames = int.MaxValue;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--streaming-assets")
@@ -28,9 +28,6 @@ public static class Program
         }
 
         new GameObject("GameMain").AddComponent<GameMain>();
-        while ((frames < 0 || frames-- > 0) && !Player.QuitRequested)
-        {
-            Player.Run(1);
-        }
+        Player.Run(frames);
     }
 }

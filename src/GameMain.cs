@@ -1,6 +1,7 @@
 using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using XLua;
 
 /// <summary>
 /// 游戏入口：读取设置，创建管理器，启动Lua，打开登录界面
@@ -17,17 +18,12 @@ public class GameMain : MonoBehaviour
         LogUtil.info("GameMain start");
         JObject settings = ReadSettings();
 
+        // 服务器：先选服，再用设置里的地址
         HttpURL.SelectHttpUrl(OpenDevelop);
         string httpBaseUrl = (string)settings["httpBaseUrl"];
         if (!string.IsNullOrEmpty(httpBaseUrl))
         {
             HttpURL.BASE_URL = httpBaseUrl;
-        }
-        string assetBaseUrl = (string)settings["assetBaseUrl"];
-        if (!string.IsNullOrEmpty(assetBaseUrl))
-        {
-            GameContext.localAssetURL = assetBaseUrl;
-            GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
         }
         if (settings["socketHost"] != null)
         {
@@ -38,6 +34,15 @@ public class GameMain : MonoBehaviour
             GameSocket.port = (int)settings["socketPort"];
         }
 
+        // 资源：本机的资源文件夹
+        string assetBaseUrl = (string)settings["assetBaseUrl"];
+        if (!string.IsNullOrEmpty(assetBaseUrl))
+        {
+            GameContext.localAssetURL = assetBaseUrl.TrimEnd('/', '\\') + "/";
+            GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
+        }
+
+        // 管理器和场景对象
         Loom.Initialize();
         new GameObject("HttpEventHandle").AddComponent<HttpEventHandle>();
         new GameObject("SocketEventHandle").AddComponent<SocketEventHandle>();
@@ -51,29 +56,56 @@ public class GameMain : MonoBehaviour
             new GameObject("PurchaseManager").AddComponent<PurchaseManager>();
         }
 
-        if (ResourceManager.getInfoById("atl_ui") != null)
+        // 资源注册表和图集预加载
+        if (!string.IsNullOrEmpty(assetBaseUrl))
         {
-            Singleton<AssetBundlePreLoad>.Instance.Preload("atl_ui");
-        }
-
-        string luaRoot = (string)settings["luaRoot"];
-        if (!string.IsNullOrEmpty(luaRoot))
-        {
-            LuaManager.Instance.SetLuaRoot(luaRoot);
-            LogUtil.info("Lua main: " + luaRoot + "/" + settings["luaMain"]);
-            LuaManager.Instance.luaEnv.DoString("require '" + settings["luaMain"] + "'");
+            if (ResourceManager.getInfoById("atl_ui") != null)
+            {
+                Singleton<AssetBundlePreLoad>.Instance.Preload("atl_ui");
+            }
         }
         else
         {
-            LogUtil.info("Lua main: none (settings have no luaRoot)");
+            LogUtil.info("Assets: none (settings have no assetBaseUrl)");
         }
 
+        StartLua(settings);
+
+        LogUtil.info("Login view: UILoginModule");
         Singleton<UIManager>.Instance.OpenUI("UILoginModule", true, "Login");
     }
 
     void Update()
     {
         TimerHeap.Tick();
+    }
+
+    /// <summary>
+    /// 从luaRoot运行Lua主文件（luaMain，默认main）
+    /// </summary>
+    private void StartLua(JObject settings)
+    {
+        string luaRoot = (string)settings["luaRoot"];
+        if (string.IsNullOrEmpty(luaRoot))
+        {
+            LogUtil.info("Lua main: none (settings have no luaRoot)");
+            return;
+        }
+        string luaMain = (string)settings["luaMain"];
+        if (string.IsNullOrEmpty(luaMain))
+        {
+            luaMain = "main";
+        }
+        LuaManager.Instance.SetLuaRoot(luaRoot);
+        LogUtil.info("Lua main: " + Path.Combine(luaRoot, luaMain + ".lua"));
+        try
+        {
+            LuaManager.Instance.luaEnv.DoString("require '" + luaMain + "'", "GameMain");
+        }
+        catch (LuaException e)
+        {
+            LogUtil.error("Lua main failed: " + e.Message);
+        }
     }
 
     private JObject ReadSettings()
@@ -84,6 +116,7 @@ public class GameMain : MonoBehaviour
             LogUtil.error("settings.json不存在：" + path);
             return new JObject();
         }
+        LogUtil.info("Settings: " + path);
         return JObject.Parse(File.ReadAllText(path));
     }
 }

@@ -340,7 +340,7 @@ public class LuaHelper
     public static string GetUnitString(int ascii1, int ascii2)
     {
         string res = string.Empty;
-        if ((ascii1 < 65 && ascii1 > 90) || (ascii2 < 65 && ascii2 > 90))
+        if ((ascii1 < 65 || ascii1 > 90) || (ascii2 < 65 || ascii2 > 90))
         {
             return res;
         }

@@ -9,9 +9,6 @@ using UnityEngine.Events;
 using Tutorial;
 using System.Collections.Generic;
 using cn.sharesdk.unity3d;
-using GameSparks;
-using GameSparks.RT;
-using GameSparks.Core;
 using UnityEngine.UI.Extensions;
 using RealStatePtr = System.IntPtr;
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources.Load of images: a .png under Resources/ loads as a Texture2D or a Sprite.
+// Stand-in for Unity's Resources.Load of images and sounds: a .png under Resources/ loads as a Texture2D or a Sprite, a .wav as an AudioClip.
 using System;
 using System.IO;
 
@@ -8,6 +8,12 @@ namespace UnityEngine
     {
         static partial void LoadOther(string path, Type type, ref Object result)
         {
+            if (File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".wav")))
+            {
+                result = new AudioClip();
+                result.name = Path.GetFileName(path);
+                return;
+            }
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
             if (!File.Exists(file))
             {
