@@ -43,6 +43,12 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
+        /// <summary>The object itself, as on a Component.</summary>
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
         public int layer { get; set; }
 
         public string tag { get; set; } = "Untagged";
