@@ -66,7 +66,7 @@ end", "LuaManager")[0];
     }
 
     /// <summary>
-    /// 路径上的 Lua 函数作为 Action&lt;object&gt;，不存在时为 null
+    /// 路径上的 Lua 函数作为 Action&lt;object&gt;（经 DelegateBridge），不存在时为 null
     /// </summary>
     public Action<object> GetActionScript(string path)
     {
@@ -75,7 +75,10 @@ end", "LuaManager")[0];
         {
             return null;
         }
-        return arg => func.Call(arg);
+        using (func)
+        {
+            return func.Cast<Action<object>>();
+        }
     }
 
     private LuaFunction GetFunction(string path)

@@ -69,9 +69,10 @@ public class LuaBridgeTests
 
         var e = Assert.Throws<LuaException>(() => LuaManager.Instance.CallFunction("Mod.Bad"));
         Assert.Contains("boom", e.Message);
-        // Without the generated DelegateBridge a Lua function can't become a delegate.
+        // Through the generated DelegateBridge a Lua function becomes a delegate.
         var f = (LuaFunction)Lua("return Mod.Act")[0];
-        Assert.Throws<InvalidCastException>(() => f.Cast<Action>());
+        f.Cast<Action<object>>()("cast");
+        Assert.Equal("cast", Lua("return Mod.last")[0]);
         f.Dispose();
     }
 

@@ -11,6 +11,9 @@ using Xunit;
 
 public class LuaHelperTests
 {
+    static readonly Color Red = new Color(1, 0, 0, 1);
+    static readonly Color Blue = new Color(0, 0, 1, 1);
+
     static object[] Lua(string chunk)
     {
         return LuaManager.Instance.luaEnv.DoString(chunk);
@@ -32,6 +35,7 @@ public class LuaHelperTests
         Player.Reset();
         // PoPwinShowProgram1: the Lua callback runs on confirm.
         Lua("CS.LuaHelper.PoPwinShowProgram1('hi', function() Popped = 'yes' end)");
+        Player.Tick();
         Player.Tick();
         Assert.Equal("hi", DisplayUtil.GetChildComponent<Text>(View("UIPopWindow"), "Content1").text);
         Assert.Null(G<string>("Popped"));
@@ -121,8 +125,8 @@ public class LuaHelperTests
 
         // RotationTexture turns a 2x1 picture into 1x2 and saves it.
         Texture2D pic = new Texture2D(2, 1);
-        pic.SetPixel(0, 0, Color.red);
-        pic.SetPixel(1, 0, Color.blue);
+        pic.SetPixel(0, 0, Red);
+        pic.SetPixel(1, 0, Blue);
         string path = Path.Combine(Application.persistentDataPath, "rot.png");
         File.WriteAllBytes(path, pic.EncodeToPNG());
         string result = null;
@@ -132,8 +136,8 @@ public class LuaHelperTests
         Texture2D rotated = new Texture2D(2, 2);
         rotated.LoadImage(File.ReadAllBytes(path));
         Assert.Equal(new[] { 1, 2 }, new[] { rotated.width, rotated.height });
-        Assert.Equal(Color.blue, rotated.GetPixel(0, 0));
-        Assert.Equal(Color.red, rotated.GetPixel(0, 1));
+        Assert.Equal(Blue, rotated.GetPixel(0, 0));
+        Assert.Equal(Red, rotated.GetPixel(0, 1));
     }
 
     [Fact]
@@ -176,16 +180,16 @@ public class LuaHelperTests
     {
         Player.Reset();
         GameObject go = new GameObject("Turret");
-        LuaHelper.SetDirect(go, Vector3.zero, Vector3.up);
+        LuaHelper.SetDirect(go, Vector3.zero, new Vector3(0, 1, 0));
         Assert.Equal(270f, go.transform.localEulerAngles.z, 3);
-        LuaHelper.SetDirect(go, Vector3.zero, Vector3.down);
+        LuaHelper.SetDirect(go, Vector3.zero, new Vector3(0, -1, 0));
         Assert.Equal(90f, go.transform.localEulerAngles.z, 3);
 
         Texture2D tex = new Texture2D(3, 2);
-        tex.SetPixel(0, 0, Color.red);
+        tex.SetPixel(0, 0, Red);
         Texture2D turned = LuaHelper.rotateTexture2D(tex);
         Assert.Equal(new[] { 2, 3 }, new[] { turned.width, turned.height });
-        Assert.Equal(Color.red, turned.GetPixel(0, 2));
+        Assert.Equal(Red, turned.GetPixel(0, 2));
 
         RectTransform rt = go.GetComponent<RectTransform>();
         LuaHelper.SetWidthAndHeight(go, 30, 40);
