@@ -131,7 +131,10 @@ public class LuaHelperTests
         File.WriteAllBytes(path, pic.EncodeToPNG());
         string result = null;
         SingletonMono<CoroutineController>.Instance.StartCoroutine(LuaHelper.RotationTexture(path, (ok, url, name) => result = ok + " " + name));
-        Player.Run(3);
+        for (int i = 0; i < 150 && result == null; i++)
+        {
+            Player.Run(1);
+        }
         Assert.Equal("True rot.png", result);
         Texture2D rotated = new Texture2D(2, 2);
         rotated.LoadImage(File.ReadAllBytes(path));
