@@ -50,6 +50,7 @@ public class GameMain : MonoBehaviour
         gameObject.AddComponent<HUmengManager>();
         gameObject.AddComponent<TopOnManager>();
         new GameObject("IOSCallTools").AddComponent<IOSCallTools>();
+        // 微信支付回调对象（SingletonMono，取Instance即创建）
         UnityPayController payController = UnityPayController.Instance;
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
         {

@@ -59,10 +59,18 @@ public class StartTests
         Assert.True(Singleton<UIManager>.Instance.GetUIGameObject("UILoginModule").activeSelf);
         Assert.NotNull(GameObject.Find("GameMain").GetComponent<HUmengManager>());
 
-        // Without luaRoot it says so and still opens the login view.
-        log = Start("{}", 2);
+        // Without luaRoot it says so and still opens the login view; the asset folder's "atl_ui" is preloaded.
+        string assets = Path.Combine(Path.GetTempPath(), "start-assets-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(assets, "config"));
+        File.WriteAllText(Path.Combine(assets, "config", "Q_AssetRegisterData.json"), "{ \"atl_ui\": \"atl_ui.ab\" }");
+        File.WriteAllText(Path.Combine(assets, "atl_ui.ab"), "[\"icon_a\"]");
+        string oldFolder = GameContext.localAssetURL;
+        log = Start("{ \"assetBaseUrl\": " + Newtonsoft.Json.JsonConvert.ToString(assets) + " }", 30,
+            () => Singleton<AssetBundlePreLoad>.Instance.GetGameObject("atl_ui") != null);
+        GameContext.localAssetURL = oldFolder;
         Assert.Contains("Lua main: none (settings have no luaRoot)", log);
         Assert.True(Singleton<UIManager>.Instance.GetUIGameObject("UILoginModule").activeSelf);
+        Assert.NotNull(Singleton<AssetBundlePreLoad>.Instance.GetGameObject("atl_ui").GetComponent<SpriteData>().GetSprite("icon_a"));
         Player.Reset();
     }
 }
