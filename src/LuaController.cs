@@ -182,7 +182,7 @@ public class LuaController : Controller
     public void SendHttpRequest(string url, string json ,string _token)
     {
 
-        // Signing: the JSON keys plus Token are sorted and joined as key@value with "!" between
+        // Signing: the JSON keys plus Token are sorted in ASCII order and joined as key@value with "!" between
         // pairs, the secret is appended with no separator, and the MD5 goes out as uppercase hex
         // in SignToken. For example, {"b":"2","a":"1"} with no token signs "a@1!b@2" followed by
         // the secret.
@@ -218,7 +218,7 @@ public class LuaController : Controller
 
         List<string> keyList = sendRoot2.Keys.ToList<string>();
         //按Ascii顺序排列在；
-        keyList.Sort();
+        keyList.Sort(string.CompareOrdinal);
         for (int i = 0; i < keyList.Count; i++)
         {
             gValues += "!" + keyList[i] + "@" + sendRoot2[keyList[i]];

@@ -75,7 +75,7 @@ public class NetworkTests
             lc:AddHttpServerListener('role/Token', function(msg) Net.tmsg = msg end)
             CS.GlobalDataScript.showLoadUI(true)
             lc:SendHttpRequest('role/Sign', '{""b"":""2"",""a"":""1""}', '')
-            lc:SendHttpRequest('role/Token', '{""RoleId"":""7""}', 'tk')");
+            lc:SendHttpRequest('role/Token', '{""b"":""2"",""a"":""1""}', 'tk')");
         Assert.True(LoadingShown());
         WaitFor("Net.msg and Net.tmsg");
 
@@ -88,10 +88,10 @@ public class NetworkTests
         Assert.False(reply.ContainsKey("Token"));
         var sent = JsonConvert.DeserializeObject<Dictionary<string, string>>((string)Lua("return Net.param")[0]);
         Assert.Equal(new Dictionary<string, string> { { "b", "2" }, { "a", "1" }, { "SignToken", Sign("a@1!b@2") } }, sent);
-        // The token is signed with the fields and posted beside them.
+        // The token is signed with the fields (keys in ASCII order) and posted beside them.
         reply = JsonConvert.DeserializeObject<Dictionary<string, object>>((string)Lua("return Net.tmsg")[0]);
         Assert.Equal("tk", reply["Token"]);
-        Assert.Equal(Sign("RoleId@7!Token@tk"), reply["SignToken"]);
+        Assert.Equal(Sign("Token@tk!a@1!b@2"), reply["SignToken"]);
         Assert.Null(Lua("return Net.second")[0]);
         Assert.False(LoadingShown());
     }
