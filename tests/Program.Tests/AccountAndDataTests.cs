@@ -67,9 +67,12 @@ public class AccountAndDataTests
         Assert.Equal("http://develop.gameserver.example/", HttpURL.BASE_URL);
 
         HttpURLStatus.SetNetEaseUrlStatus(true);
-        Assert.True(HttpURLStatus.GetNetEaseUrlStatus());
+        Assert.True(LuaHelper.GetOperatingServer());
         HttpURLStatus.SetNetEaseUrlStatus(false);
-        Assert.False(HttpURLStatus.GetNetEaseUrlStatus());
+        Assert.False(LuaHelper.GetOperatingServer());
+        GameMain.OpenDevelop = true;
+        Assert.True(LuaHelper.GetGameServer());
+        GameMain.OpenDevelop = false;
 
         GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
         Assert.Equal("F:\\UnityClient\\WN01_UI\\AssetBundle2\\DoAndroid\\", GameContext.baseAssetURL);
