@@ -5,22 +5,8 @@ using UnityEngine;
 /// <summary>
 /// 日志写文件：把每条日志写成一行到 persistentDataPath/DebugTrace.log
 /// </summary>
-public class DebugTrace
+public class DebugTrace : Singleton<DebugTrace>
 {
-    private static DebugTrace _instance;
-
-    public static DebugTrace Instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new DebugTrace();
-            }
-            return _instance;
-        }
-    }
-
     private bool writeTime;
     private int stackLines;
     private LogType stackType = LogType.Exception;

@@ -4,22 +4,8 @@ using XLua;
 /// <summary>
 /// Lua 管理：唯一的 LuaEnv；C# 按全局路径（"A.B"）调用 Lua 函数。
 /// </summary>
-public class LuaManager
+public class LuaManager : Singleton<LuaManager>
 {
-    private static LuaManager _instance;
-
-    public static LuaManager Instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new LuaManager();
-            }
-            return _instance;
-        }
-    }
-
     public LuaEnv luaEnv = new LuaEnv();
 
     /// <summary>按路径查找全局函数，找不到或不是函数时为 nil</summary>
