@@ -19,7 +19,7 @@ public class FindMaterialShader : MonoBehaviour
                 MeshRenderer partical = gameObject.GetComponent<MeshRenderer>();
                 if (partical && partical.material != null)
                     partical.material.shader = shader;
-                if (partical.materials != null)
+                if (partical && partical.materials != null)
                 {
                     foreach (Material material in partical.materials)
                     {

@@ -35,6 +35,10 @@ public class LuaBaseUI : BaseUI
 	// Update is called once per frame
     void Update()
     {
+        if (UpAction != null)
+        {
+            UpAction(gameObject);
+        }
 		if (Time.time - lastGCTime > GCInterval)
 		{
             LuaManager.Instance.luaEnv.Tick();

@@ -26,12 +26,12 @@ end", "LuaManager")[0];
     }
 
     /// <summary>
-    /// Lua 文件目录：dir/?.lua 加入 package.path
+    /// Lua 文件目录：dir/?.lua 加到 package.path 最前面
     /// </summary>
     public void SetLuaRoot(string dir)
     {
         LuaTable package = luaEnv.Global.Get<LuaTable>("package");
-        package.Set("path", package.Get<string>("path") + ";" + System.IO.Path.Combine(dir, "?.lua"));
+        package.Set("path", System.IO.Path.Combine(dir, "?.lua") + ";" + package.Get<string>("path"));
         package.Dispose();
     }
 

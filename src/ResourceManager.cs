@@ -83,7 +83,8 @@ public class ResourceManager
             {
                 text = File.ReadAllText(url);
             }
-            register = JsonConvert.DeserializeObject<Dictionary<string, string>>(text);
+            // 空文件或null：空的注册表
+            register = JsonConvert.DeserializeObject<Dictionary<string, string>>(text) ?? new Dictionary<string, string>();
         }
         catch (System.Exception e)
         {

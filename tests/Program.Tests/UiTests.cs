@@ -207,6 +207,17 @@ public class UiTests
     }
 
     [Fact]
+    public void LuaViewUpdateRunsEachFrame()
+    {
+        Player.Reset();
+        Lua("UILoadModule = { frames = '' }; function UILoadModule.Update(go) UILoadModule.frames = UILoadModule.frames .. go.name .. ';' end");
+        Singleton<UIManager>.Instance.OpenUI("UILoadModule", true);
+        Ticks(2);
+        Assert.Equal("UILoadModule;UILoadModule;", Lua("return UILoadModule.frames")[0]);
+        Lua("UILoadModule = nil");
+    }
+
+    [Fact]
     public void PopUpsCallTheirCallbacksOnce()
     {
         Player.Reset();
