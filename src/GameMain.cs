@@ -34,13 +34,10 @@ public class GameMain : MonoBehaviour
             GameSocket.port = (int)settings["socketPort"];
         }
 
-        // 资源：本机的资源文件夹
+        // 资源：总是用设置里本机的资源文件夹，空值表示没有
         string assetBaseUrl = (string)settings["assetBaseUrl"];
-        if (!string.IsNullOrEmpty(assetBaseUrl))
-        {
-            GameContext.localAssetURL = assetBaseUrl.TrimEnd('/', '\\') + "/";
-            GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
-        }
+        GameContext.localAssetURL = string.IsNullOrEmpty(assetBaseUrl) ? "" : assetBaseUrl.TrimEnd('/', '\\') + "/";
+        GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
 
         // 管理器和场景对象
         Loom.Initialize();
@@ -49,12 +46,18 @@ public class GameMain : MonoBehaviour
         new GameObject("ShareSDK").AddComponent<cn.sharesdk.unity3d.ShareSDK>();
         gameObject.AddComponent<HUmengManager>();
         gameObject.AddComponent<TopOnManager>();
+        gameObject.AddComponent<WriteLogFile>();
         new GameObject("IOSCallTools").AddComponent<IOSCallTools>();
         // 微信支付回调对象（SingletonMono，取Instance即创建）
         UnityPayController payController = UnityPayController.Instance;
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
         {
             new GameObject("PurchaseManager").AddComponent<PurchaseManager>();
+        }
+        else
+        {
+            // Google Play内购（SingletonMono，取Instance即创建，Start里初始化）
+            IapMgr iapMgr = IapMgr.Instance;
         }
 
         // 资源注册表和图集预加载

@@ -75,7 +75,7 @@ public class AccountAndDataTests
         GameMain.OpenDevelop = false;
 
         GameContext.SetEnumProjectUrl(EnumProjectUrl.localhost);
-        Assert.Equal("F:\\UnityClient\\WN01_UI\\AssetBundle2\\DoAndroid\\", GameContext.baseAssetURL);
+        Assert.Equal(GameContext.localAssetURL, GameContext.baseAssetURL);
         GameContext.SetEnumProjectUrl(EnumProjectUrl.assetServer);
         Assert.StartsWith("http://resource.develop.example/", GameContext.baseAssetURL);
     }

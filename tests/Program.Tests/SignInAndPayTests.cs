@@ -192,6 +192,18 @@ public class SignInAndPayTests
     }
 
     [Fact]
+    public void FirstPurchaseFromLuaGoesThroughTheStartsStore()
+    {
+        Player.Reset();
+        RecordLua("UICostMoneyModule.GooglePayResultHttp");
+        new GameObject("GameMain").AddComponent<GameMain>();
+        Player.Run(3);
+        LuaManager.Instance.luaEnv.DoString("CS.IapMgr.Instance:BuyGoods(4, 'A1')");
+        Player.Tick();
+        Assert.Equal(GoogleResult("tiandao.gongde.6800", "A1"), Called("UICostMoneyModule.GooglePayResultHttp"));
+    }
+
+    [Fact]
     public void ApplePurchaseAndRestore()
     {
         Player.Reset();
@@ -275,7 +287,7 @@ public class SignInAndPayTests
     public void LogFileFromStartToQuit()
     {
         Player.Reset();
-        new GameObject("WriteLogFile").AddComponent<WriteLogFile>();
+        new GameObject("GameMain").AddComponent<GameMain>();
         Player.Tick();
         Debug.Log("traced line");
         Application.Quit();
