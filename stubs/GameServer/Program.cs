@@ -13,7 +13,8 @@ using System.Threading.Tasks;
 /// The game server, plain: `--http-port N --tcp-port M`, both on 127.0.0.1.
 /// HTTP: any POST answers a JSON object of the form fields, with "Status":100 unless the form
 /// sends its own Status. TCP: each frame (big-endian int32 length of what follows, int32
-/// headCode, UTF-8 body) is echoed back as is. Stops on stdin close or Ctrl+C.
+/// headCode, UTF-8 body) is echoed back as is. Stops on stdin close or Ctrl+C; the tests Start it in
+/// their own process instead.
 /// </summary>
 public static class GameServer
 {
@@ -33,16 +34,8 @@ public static class GameServer
             }
         }
 
-        HttpListener http = new HttpListener();
-        http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
-        http.Start();
-        TcpListener tcp = new TcpListener(IPAddress.Loopback, tcpPort);
-        tcp.Start();
-
-        Task.Run(() => ServeHttp(http));
-        Task.Run(() => ServeTcp(tcp));
-
-        Console.WriteLine("GameServer listening http 127.0.0.1:" + httpPort + " tcp 127.0.0.1:" + tcpPort);
+        int[] ports = Start(httpPort, tcpPort);
+        Console.WriteLine("GameServer listening http 127.0.0.1:" + ports[0] + " tcp 127.0.0.1:" + ports[1]);
         Console.Out.Flush();
 
         ManualResetEventSlim stop = new ManualResetEventSlim();
@@ -57,9 +50,31 @@ public static class GameServer
         }) { IsBackground = true }.Start();
 
         stop.Wait();
-        tcp.Stop();
-        http.Close();
         return 0;
+    }
+
+    /// <summary>
+    /// Starts serving in this process, until it ends; a port of 0 takes a free one.
+    /// Answers the HTTP and TCP ports.
+    /// </summary>
+    public static int[] Start(int httpPort, int tcpPort)
+    {
+        TcpListener tcp = new TcpListener(IPAddress.Loopback, tcpPort);
+        tcp.Start();
+        if (httpPort == 0)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+        }
+        HttpListener http = new HttpListener();
+        http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+        http.Start();
+
+        Task.Run(() => ServeHttp(http));
+        Task.Run(() => ServeTcp(tcp));
+        return new[] { httpPort, ((IPEndPoint)tcp.LocalEndpoint).Port };
     }
 
     private static async Task ServeHttp(HttpListener http)

@@ -152,6 +152,8 @@ namespace XLua.LuaDLL
         internal static int lua_rawgeti(IntPtr L, int idx, long n) { return n_rawgeti(L, idx, n); }
         internal static void lua_rawseti(IntPtr L, int idx, long n) { n_rawseti(L, idx, n); }
         internal static long lua_rawlen(IntPtr L, int idx) { return (long)n_rawlen(L, idx); }
+        /// <summary>Pops a key, pushes the next key and value of the table; false at the end.</summary>
+        internal static bool lua_next(IntPtr L, int idx) { return n_next(L, idx) != 0; }
         internal static bool lua_getmetatable(IntPtr L, int idx) { return n_getmetatable(L, idx) != 0; }
         internal static void lua_setmetatable(IntPtr L, int idx) { n_setmetatable(L, idx); }
         internal static IntPtr lua_newuserdata(IntPtr L, int size) { return n_newuserdatauv(L, (UIntPtr)size, 0); }
@@ -195,6 +197,7 @@ namespace XLua.LuaDLL
         [DllImport(DLL, EntryPoint = "lua_rawset")] static extern void n_rawset(IntPtr L, int idx);
         [DllImport(DLL, EntryPoint = "lua_rawgeti")] static extern int n_rawgeti(IntPtr L, int idx, long n);
         [DllImport(DLL, EntryPoint = "lua_rawseti")] static extern void n_rawseti(IntPtr L, int idx, long n);
+        [DllImport(DLL, EntryPoint = "lua_next")] static extern int n_next(IntPtr L, int idx);
         [DllImport(DLL, EntryPoint = "lua_getmetatable")] static extern int n_getmetatable(IntPtr L, int idx);
         [DllImport(DLL, EntryPoint = "lua_setmetatable")] static extern int n_setmetatable(IntPtr L, int idx);
         [DllImport(DLL, EntryPoint = "lua_newuserdatauv")] static extern IntPtr n_newuserdatauv(IntPtr L, UIntPtr size, int nuvalue);

@@ -351,6 +351,10 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
                     {
                         return ToList(L, index, type);
                     }
+                    if (IsDictionary(type))
+                    {
+                        return ToDictionary(L, index, type);
+                    }
                     return new LuaTable(Ref(L, index), luaEnv);
                 case LuaTypes.LUA_TFUNCTION:
                     if (typeof(Delegate).IsAssignableFrom(type) && type != typeof(Delegate) && type != typeof(MulticastDelegate))
@@ -416,6 +420,27 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
                 }
             }
             return (object)arr ?? list;
+        }
+
+        static bool IsDictionary(Type type)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>);
+        }
+
+        /// <summary>Every key and value of the table, converted to the dictionary's K and V.</summary>
+        object ToDictionary(IntPtr L, int index, Type type)
+        {
+            Type[] kv = type.GetGenericArguments();
+            IDictionary dict = (IDictionary)Activator.CreateInstance(type);
+            LuaAPI.lua_pushnil(L);
+            while (LuaAPI.lua_next(L, index))
+            {
+                // a copy of the key is converted, so lua_next still reads the key itself
+                LuaAPI.lua_pushvalue(L, -2);
+                dict[GetObject(L, -1, kv[0])] = GetObject(L, -2, kv[1]);
+                LuaAPI.lua_settop(L, -3);
+            }
+            return dict;
         }
 
         /// <summary>A Lua function as a delegate, through the generated XLua.DelegateBridge (one per function).</summary>
@@ -504,7 +529,7 @@ return wrap, obj_meta, cls_meta, tget, tset, errfunc
                     {
                         return 0;
                     }
-                    if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+                    if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) || IsDictionary(type))
                     {
                         return 2;
                     }

@@ -11,11 +11,11 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-/// <summary>Network jobs from Lua against the game server stand-in that .ci/run starts.</summary>
+/// <summary>Network jobs from Lua against the game server stand-in that the tests start.</summary>
 public class NetworkTests
 {
-    static readonly string HttpPort = Environment.GetEnvironmentVariable("GAME_SERVER_HTTP_PORT") ?? "8701";
-    static readonly string TcpPort = Environment.GetEnvironmentVariable("GAME_SERVER_TCP_PORT") ?? "8702";
+    static readonly string HttpPort = TestGameServer.HttpPort;
+    static readonly string TcpPort = TestGameServer.TcpPort;
 
     static object[] Lua(string chunk)
     {
@@ -149,6 +149,13 @@ public class NetworkTests
         var reply = JsonConvert.DeserializeObject<Dictionary<string, object>>((string)Lua("return Ease.msg")[0]);
         Assert.Equal("tok7", reply["Token"]);
         Assert.Equal(100L, reply["Status"]);
+
+        // A Lua table goes where C# takes a Dictionary<string, string>.
+        Lua(@"Ease.msg = nil
+            CS.HttpEasePost.Instance:POSTRequest('" + url + @"', { order = 'A1', amount = 600 }, 'tk')");
+        WaitFor("Ease.msg");
+        reply = JsonConvert.DeserializeObject<Dictionary<string, object>>((string)Lua("return Ease.msg")[0]);
+        Assert.Equal(new object[] { "A1", "600", "tk" }, new[] { reply["order"], reply["amount"], reply["Token"] });
     }
 
     [Fact]

@@ -7,11 +7,6 @@ using Xunit;
 
 public class StartTests
 {
-    static string Port(string name, string fallback)
-    {
-        return Environment.GetEnvironmentVariable(name) ?? fallback;
-    }
-
     /// <summary>
     /// GameMain under the player with a streaming-assets folder holding these settings; the log it writes.
     /// </summary>
@@ -45,8 +40,8 @@ public class StartTests
             c:AddGateServerListener(9801, function(msg) StartSocket = msg end)
             c:SendHttpRequest('start/ping', '{""Hello"":""http""}', '')
             c:SendGateNetPacket(9801, 'hello socket', 0)");
-        string settings = "{ \"httpBaseUrl\": \"http://127.0.0.1:" + Port("GAME_SERVER_HTTP_PORT", "8701") + "/\", "
-            + "\"socketHost\": \"127.0.0.1\", \"socketPort\": " + Port("GAME_SERVER_TCP_PORT", "8702") + ", "
+        string settings = "{ \"httpBaseUrl\": \"http://127.0.0.1:" + TestGameServer.HttpPort + "/\", "
+            + "\"socketHost\": \"127.0.0.1\", \"socketPort\": " + TestGameServer.TcpPort + ", "
             + "\"luaRoot\": " + Newtonsoft.Json.JsonConvert.ToString(lua) + ", \"luaMain\": \"main\" }";
         XLua.LuaTable g = LuaManager.Instance.luaEnv.Global;
         List<string> log = Start(settings, 300, () => g.Get<string>("StartHttp") != null && g.Get<string>("StartSocket") != null);
