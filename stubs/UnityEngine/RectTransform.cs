@@ -17,7 +17,14 @@ namespace UnityEngine
         {
         }
 
-        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+        private Vector2 _sizeDelta = new Vector2(100, 100);
+
+        /// <summary>On a root canvas, the screen over its scaler's scale (Canvas.ScreenSize).</summary>
+        public Vector2 sizeDelta
+        {
+            get { return Canvas.ScreenSize(this) ?? _sizeDelta; }
+            set { _sizeDelta = value; }
+        }
 
         public Vector2 anchorMin
         {

@@ -120,7 +120,28 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : MonoBehaviour
     {
+        public enum ScaleMode
+        {
+            ConstantPixelSize,
+            ScaleWithScreenSize
+        }
+
+        public ScaleMode uiScaleMode;
+        public float scaleFactor = 1f;
+        public Vector2 referenceResolution = new Vector2(800, 600);
         public float matchWidthOrHeight;
+
+        /// <summary>Screen pixels per canvas unit; with the screen size, 2^lerp(log2(W/refW), log2(H/refH), match).</summary>
+        internal float Scale()
+        {
+            if (uiScaleMode == ScaleMode.ConstantPixelSize)
+            {
+                return scaleFactor;
+            }
+            float w = (float)System.Math.Log2(Screen.width / referenceResolution.x);
+            float h = (float)System.Math.Log2(Screen.height / referenceResolution.y);
+            return Mathf.Pow(2f, Mathf.Lerp(w, h, matchWidthOrHeight));
+        }
     }
 
     public class GraphicRaycaster : MonoBehaviour
