@@ -36,7 +36,7 @@ namespace UnityEngine.StandIn
 
         public static void PointerUp(GameObject go, Vector2 position)
         {
-            ExecuteEvents.Execute(go, Data(position), ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.Execute(go, Data(go, position), ExecuteEvents.pointerUpHandler);
         }
 
         public static void PointerEnter(GameObject go)
@@ -46,7 +46,7 @@ namespace UnityEngine.StandIn
 
         public static void PointerEnter(GameObject go, Vector2 position)
         {
-            ExecuteEvents.Execute(go, Data(position), ExecuteEvents.pointerEnterHandler);
+            ExecuteEvents.Execute(go, Data(go, position), ExecuteEvents.pointerEnterHandler);
         }
 
         public static void PointerExit(GameObject go)
@@ -56,7 +56,7 @@ namespace UnityEngine.StandIn
 
         public static void PointerExit(GameObject go, Vector2 position)
         {
-            ExecuteEvents.Execute(go, Data(position), ExecuteEvents.pointerExitHandler);
+            ExecuteEvents.Execute(go, Data(go, position), ExecuteEvents.pointerExitHandler);
         }
 
         /// <summary>Down and begin drag at from, steps drag events of equal delta to to, end drag and up at to.</summary>
@@ -85,23 +85,31 @@ namespace UnityEngine.StandIn
 
         private static PointerEventData Press(GameObject go, Vector2 position)
         {
-            PointerEventData data = Data(position);
+            PointerEventData data = Data(go, position);
             ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
             return data;
         }
 
-        private static PointerEventData Data(Vector2 position)
+        private static PointerEventData Data(GameObject go, Vector2 position)
         {
-            return new PointerEventData { position = position, pressPosition = position };
+            Camera cam = EventCamera(go);
+            return new PointerEventData { position = position, pressPosition = position, pressEventCamera = cam, enterEventCamera = cam };
         }
 
-        // On an overlay canvas the screen point of the rect's centre is its world position.
+        // The camera of go's canvas, as its raycaster gives it: none on an overlay canvas.
+        private static Camera EventCamera(GameObject go)
+        {
+            Canvas c = Canvas.Root(go.transform);
+            return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera;
+        }
+
+        // The screen point of the rect's centre, through the camera of go's canvas (on an overlay canvas, its world position).
         private static Vector2 Centre(GameObject go)
         {
             RectTransform rt = (RectTransform)go.transform;
             Rect r = rt.rect;
             Vector3 p = rt.TransformPoint(new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0f));
-            return new Vector2(p.x, p.y);
+            return RectTransformUtility.WorldToScreenPoint(EventCamera(go), p);
         }
     }
 }

@@ -12,11 +12,28 @@ namespace UnityEngine
         {
         }
 
-        public Vector3 localPosition { get; set; }
+        private Vector3 _localPosition;
+        private Quaternion _localRotation = Quaternion.identity;
+        private Vector3 _localScale = Vector3.one;
 
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        // Read through Canvas.Drive: a root Screen Space - Camera canvas follows its camera.
+        public Vector3 localPosition
+        {
+            get { Canvas.Drive(this); return _localPosition; }
+            set { _localPosition = value; }
+        }
 
-        public Vector3 localScale { get; set; } = Vector3.one;
+        public Quaternion localRotation
+        {
+            get { Canvas.Drive(this); return _localRotation; }
+            set { _localRotation = value; }
+        }
+
+        public Vector3 localScale
+        {
+            get { Canvas.Drive(this); return _localScale; }
+            set { _localScale = value; }
+        }
 
         public Transform parent
         {
@@ -137,7 +154,7 @@ namespace UnityEngine
             return Divide(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
         }
 
-        private static Vector3 Divide(Vector3 a, Vector3 b)
+        internal static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         }

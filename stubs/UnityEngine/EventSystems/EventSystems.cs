@@ -7,7 +7,7 @@ namespace UnityEngine.EventSystems
     {
     }
 
-    /// <summary>One pointer gesture; the cameras are null on a screen-space-overlay canvas.</summary>
+    /// <summary>One pointer gesture; the cameras are the target canvas's camera, null on a screen-space-overlay canvas.</summary>
     public class PointerEventData : BaseEventData
     {
         public enum InputButton
@@ -21,8 +21,8 @@ namespace UnityEngine.EventSystems
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public Camera pressEventCamera { get { return null; } }
-        public Camera enterEventCamera { get { return null; } }
+        public Camera pressEventCamera { get; internal set; }
+        public Camera enterEventCamera { get; internal set; }
     }
 
     public interface IEventSystemHandler { }
