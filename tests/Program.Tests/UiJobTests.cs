@@ -39,27 +39,31 @@ public class UiJobTests
     public void DragUIDragsWithinItsRangeAndClicksOnlyWithoutDrag()
     {
         Player.Reset();
-        GameObject panel = Node("Panel", null, new Vector2(920, 1480), Vector2.zero);
+        // A camera canvas before an orthographic camera of size 6.4: 100 pixels a world unit.
+        Canvas canvas = new GameObject("Canvas").AddComponent<Canvas>();
+        canvas.renderMode = RenderMode.ScreenSpaceCamera;
+        canvas.worldCamera = new GameObject("Camera").AddComponent<Camera>();
+        canvas.worldCamera.orthographic = true;
+        canvas.worldCamera.orthographicSize = 6.4f;
+        GameObject panel = Node("Panel", canvas.gameObject, new Vector2(920, 1480), Vector2.zero);
         DragUI drag = panel.AddComponent<DragUI>();
         List<Vector2> clicks = new List<Vector2>();
         drag.ClickEvent = (p, isClick) => clicks.Add(p);
         Player.Tick();
 
         // 920 by 1480 is 200 by 200 over 720 by 1280: the panel moves 1 unit each way.
-        Assert.Equal(-1f, drag.minX, 4);
-        Assert.Equal(1f, drag.maxY, 4);
-        Player.Drag(panel, Vector2.zero, new Vector2(0.5f, 3f), 2);
-        Assert.Equal(0.5f, panel.transform.position.x, 4);
-        Assert.Equal(1f, panel.transform.position.y, 4);
+        Vector2 c = new Vector2(360, 640), a = c + new Vector2(50, -20), b = c + new Vector2(250, -40);
+        Player.Drag(panel, c, a, 2);
+        Assert.True(new Vector3(50, -20, 0) == panel.transform.localPosition);
+        Player.Drag(panel, a, b, 2);
+        Assert.True(new Vector3(100, -40, 0) == panel.transform.localPosition);
         Assert.Empty(clicks);
 
-        Player.Click(panel, new Vector2(10.5f, 21f));
-        Assert.Single(clicks);
-        Assert.Equal(10f, clicks[0].x, 4);
-        Assert.Equal(20f, clicks[0].y, 4);
+        Player.Click(panel, b);
+        Assert.True(new Vector2(150, 0) == clicks[0]);
 
-        Player.Drag(panel, Vector2.zero, new Vector2(-0.2f, 0f), 1);
-        Assert.Equal(0.3f, panel.transform.position.x, 4);
+        Player.Drag(panel, b, b - new Vector2(20, 0), 1);
+        Assert.Equal(80f, panel.transform.localPosition.x, 3);
         Player.Click(panel);
         Assert.Equal(2, clicks.Count);
     }
@@ -117,17 +121,20 @@ public class UiJobTests
     [Fact]
     public void AdaptiveScreenMatchesHeightOnlyUnder1280()
     {
+        // A root canvas scaled on width from 720 by 1280: only 1536 by 2048 makes it under 1280 high (960).
         Player.Reset();
-        GameObject low = Node("Low", null, new Vector2(720, 1279), Vector2.zero);
-        CanvasScaler lowScaler = low.AddComponent<CanvasScaler>();
-        low.AddComponent<AdaptiveScreen>();
-        GameObject tall = Node("Tall", null, new Vector2(720, 1280), Vector2.zero);
-        CanvasScaler tallScaler = tall.AddComponent<CanvasScaler>();
-        tall.AddComponent<AdaptiveScreen>();
-        Player.Tick();
-
-        Assert.Equal(1f, lowScaler.matchWidthOrHeight);
-        Assert.Equal(0f, tallScaler.matchWidthOrHeight);
+        foreach ((int w, int h, int match) in new[] { (720, 1280, 0), (1080, 2340, 0), (1125, 2436, 0), (1536, 2048, 1) })
+        {
+            Player.SetScreen(w, h);
+            GameObject root = new GameObject("Canvas");
+            root.AddComponent<Canvas>();
+            CanvasScaler scaler = root.AddComponent<CanvasScaler>();
+            scaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
+            scaler.referenceResolution = new Vector2(720, 1280);
+            root.AddComponent<AdaptiveScreen>();
+            Player.Tick();
+            Assert.Equal(match, scaler.matchWidthOrHeight);
+        }
     }
 
     [Fact]
