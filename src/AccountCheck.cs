@@ -17,7 +17,7 @@ public class AccountCheck
     /// <returns></returns>
     public static bool IsHandset(string str_handset)
     {
-        return Regex.IsMatch(str_handset, @"^[1]+\d{10}");
+        return Regex.IsMatch(str_handset, @"^[1]\d{10}$");
     }
 
 
@@ -33,7 +33,7 @@ public class AccountCheck
     /// <returns></returns>
     public static bool IsPassword(string password)
     {
-        return Regex.IsMatch(password, @"^[0-9a-zA-z]{3,20}$");
+        return Regex.IsMatch(password, @"^[0-9a-zA-Z]{3,20}$");
     }
 
 
@@ -53,7 +53,7 @@ public class AccountCheck
 
         int Namelong = GetStringLength(userName);
 
-        if (Namelong < 4 && Regex.IsMatch(userName, "^([\u4e00-\u9fa5A-Za-z_0-9]{0,})$"))
+        if (Namelong < 4 || !Regex.IsMatch(userName, "^([\u4e00-\u9fa5A-Za-z_0-9]{0,})$"))
         {
             result = false;
         }

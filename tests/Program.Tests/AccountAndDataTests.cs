@@ -9,13 +9,16 @@ public class AccountAndDataTests
         Assert.True(AccountCheck.IsHandset("13800138000"));
         Assert.False(AccountCheck.IsHandset("23800138000"));
         Assert.False(AccountCheck.IsHandset("1380013800"));
+        Assert.False(AccountCheck.IsHandset("113800138000"));
+        Assert.False(AccountCheck.IsHandset("13800138000x"));
 
         Assert.True(AccountCheck.IsPassword("abc123"));
         Assert.False(AccountCheck.IsPassword("ab"));
         Assert.False(AccountCheck.IsPassword("abc 123"));
 
-        // Names of fewer than 4 bytes made of letters, digits, _ or Chinese are refused.
+        // A name needs at least 4 bytes, all letters, digits, _ or Chinese.
         Assert.False(AccountCheck.IsValidUserName("ab1"));
+        Assert.False(AccountCheck.IsValidUserName("ab#cd"));
         Assert.True(AccountCheck.IsValidUserName("abcd"));
         Assert.Equal(6, AccountCheck.GetStringLength("中国"));
         Assert.True(AccountCheck.IsValidUserName("中国"));
