@@ -45,6 +45,10 @@ public class UIMsgModule : BaseUI
     void OnEnable()
     {
         Singleton<UIManager>.Instance.LayerChange(gameObject, EnumLayer.PopWindow);
+        if (!isTheStop)
+        {
+            StartCoroutine("ShowMsg2Thread");//隐藏时停掉的消息协程，显示时接着播
+        }
     }
 
 

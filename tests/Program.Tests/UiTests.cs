@@ -287,6 +287,15 @@ public class UiTests
         Assert.Equal(new[] { "a", "ab", "abc" }, shown.FindAll(x => x != "").Distinct());
         Assert.Equal(new[] { 1, 10, 10 }, new[] { shown.IndexOf("a") + 1, shown.IndexOf("ab") - shown.IndexOf("a"), shown.IndexOf("abc") - shown.IndexOf("ab") });
         Assert.All(Items(module), m => Assert.Equal("coin", DisplayUtil.GetChildComponent<Image>(m, "itemIcon").sprite.name));
+
+        // Hidden while a message waits in the queue, the window shows it and later ones when shown again.
+        Lua("local m = CS.MsgController() m:showMsg2('d', 'coin') m:showMsg2('e', 'coin') m.mUIMsgModule:hide()");
+        Player.Tick();
+        Lua("CS.MsgController():showMsg2('f', 'coin')");
+        Ticks(20);
+        var labels = Items(module).ConvertAll(m => DisplayUtil.GetChildComponent<Text>(m, "MsgLabel").text);
+        Assert.Contains("e", labels);
+        Assert.Contains("f", labels);
         Directory.Delete(dir, true);
         GameContext.localAssetURL = OldAssets;
     }
