@@ -58,7 +58,7 @@ public class DragAround : MonoBehaviour ,IBeginDragHandler ,IDragHandler, IEndDr
          {
              temp = aa % 40 < -20 ? (int)aa / 40 - 1 : (int)aa / 40;
          }
-        moveTwenner= transform.DOLocalRotate(new Vector3(0, 0, temp * 40 + 1),1, RotateMode.Fast);
+        moveTwenner= transform.DOLocalRotate(new Vector3(0, 0, temp * 40),1, RotateMode.Fast);
         moveTwenner.onComplete = completeTweenEvent;
 
     }

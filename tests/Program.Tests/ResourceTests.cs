@@ -125,13 +125,14 @@ public class ResourceTests : IDisposable
         // The dial follows the pointer round its centre: 130 degrees settles on step 3.
         Player.Drag(dial, new Vector2(460, 640), new Vector2(295.72f, 716.60f), 10);
         Player.Run(40);
-        Assert.Equal(121.0, dial.transform.localEulerAngles.z, 1);
+        Assert.Equal(120.0, dial.transform.localEulerAngles.z, 1);
         Assert.Equal(6L, Convert.ToInt64(LuaManager.Instance.luaEnv.DoString("return dialSegment")[0]));
 
-        // 140 degrees back gives 341, rounded to step 9, the same position as step 0.
-        Player.Drag(dial, new Vector2(460, 640), new Vector2(283.40f, 575.72f), 10);
+        // 130 degrees back gives 350, rounded to step 9, the same position as step 0.
+        Player.Drag(dial, new Vector2(460, 640), new Vector2(295.72f, 563.40f), 10);
         Player.Run(40);
-        Assert.Equal(1.0, dial.transform.localEulerAngles.z, 1);
+        float z = dial.transform.localEulerAngles.z;
+        Assert.True(z < 0.05f || z > 359.95f, "z " + z);
         Assert.Equal(9L, Convert.ToInt64(LuaManager.Instance.luaEnv.DoString("return dialSegment")[0]));
     }
 
