@@ -5,6 +5,7 @@ public class ChangeBigandSmall : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        isUnity = Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer;
     }
 
     // Update is called once per frame

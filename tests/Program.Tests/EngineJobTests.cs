@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -72,9 +71,8 @@ public class EngineJobTests
     public void MapWheelZoomHasOnlyALowerLimit()
     {
         Player.Reset();
+        Player.platform = RuntimePlatform.WindowsEditor;
         ChangeBigandSmall zoom = Map(1000, 1600);
-        // Nothing in the program sets isUnity; the editor path is reached only this way.
-        typeof(ChangeBigandSmall).GetField("isUnity", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zoom, true);
         Transform map = zoom.transform;
 
         Player.SetAxis("Mouse ScrollWheel", 1.5f);
