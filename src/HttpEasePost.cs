@@ -38,7 +38,7 @@ public class HttpEasePost : SingletonMono<HttpEasePost>
         {
             if (_token != string.Empty)
             {
-                param.Add("Token", _token);
+                param["Token"] = _token;
             }
             foreach (KeyValuePair<string, string> kv in param)
             {
@@ -75,7 +75,14 @@ public class HttpEasePost : SingletonMono<HttpEasePost>
             ClientResponse response = new ClientResponse();
             response.httpUrl = headUrl;
             response.message = www.text;
-            response.data = fastJSON.JSON.Parse(www.text) as Dictionary<string, object>;
+            try
+            {
+                response.data = fastJSON.JSON.Parse(www.text) as Dictionary<string, object>;
+            }
+            catch (System.Exception)
+            {
+                //不是JSON的返回当作没有数据，Status读作0
+            }
 
             response.status = JSONUtil.readInt(response.data, "Status");
             Loom.QueueOnMainThread(() =>
@@ -103,5 +110,6 @@ public class HttpEasePost : SingletonMono<HttpEasePost>
             isConnect = true;
             oldUrl = string.Empty;
         }
+        www.Dispose();
     }
 }

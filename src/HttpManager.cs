@@ -43,7 +43,7 @@ public class HttpManager : SingletonMono<HttpManager>
 		{
 			if (_token != string.Empty)
 			{
-				param.Add("Token", _token);
+				param["Token"] = _token;
 			}
 			foreach (KeyValuePair<string, string> kv in param)
 			{
@@ -85,7 +85,14 @@ public class HttpManager : SingletonMono<HttpManager>
             ClientResponse response = new ClientResponse();
             response.httpUrl = headUrl;
             response.message = webRequest.downloadHandler.text;
-            response.data = fastJSON.JSON.Parse(webRequest.downloadHandler.text) as Dictionary<string, object>;
+            try
+            {
+                response.data = fastJSON.JSON.Parse(webRequest.downloadHandler.text) as Dictionary<string, object>;
+            }
+            catch (System.Exception)
+            {
+                //不是JSON的返回当作没有数据，Status读作0
+            }
 
             response.status = JSONUtil.readInt(response.data, "Status");
 			if (param != null && param.Count > 0 )
@@ -122,5 +129,6 @@ public class HttpManager : SingletonMono<HttpManager>
             isConnect = true;
             oldUrl = string.Empty;
         }
+        webRequest.Dispose();
     }
 }

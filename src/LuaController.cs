@@ -209,8 +209,8 @@ public class LuaController : Controller
 
         if (!string.IsNullOrEmpty(_token))
         {
-            // Dictionary.Add throws if the JSON already holds a "Token" key.
-            sendRoot2.Add("Token", _token);
+            // The token given replaces a "Token" key that the JSON may already hold.
+            sendRoot2["Token"] = _token;
         }
         
 
@@ -443,7 +443,7 @@ public class LuaController : Controller
         {
             LogUtil.debug("没有加载到图片");
         }
-        
+        www.Dispose();
 	}
 	public Sprite GetSprite(string path)
 	{
@@ -816,6 +816,7 @@ public class LuaController : Controller
             info.isLoaded = false;
             info.isLoading = false;
             info.assetBundle.Unload(false);
+            LoadTexture3Budle.Remove(name);
         }
     }
     public void loadAnimator(string name,Animator anim)

@@ -22,7 +22,7 @@ namespace UnityEngine
     /// <summary>A GET, or a form POST, run on a worker thread; a coroutine yielding it waits for isDone.</summary>
     public class WWW
     {
-        private readonly Task<WebResult> task;
+        private Task<WebResult> task;
 
         public WWW(string url)
         {
@@ -62,6 +62,12 @@ namespace UnityEngine
                 tex.LoadImage(bytes);
                 return tex;
             }
+        }
+
+        /// <summary>Lets go of the download; the WWW is not to be read after this.</summary>
+        public void Dispose()
+        {
+            task = null;
         }
     }
 

@@ -51,6 +51,13 @@ namespace UnityEngine.Networking
             });
             return new UnityWebRequestAsyncOperation(task);
         }
+
+        /// <summary>Lets go of the download and its handler; the request is not to be read after this.</summary>
+        public void Dispose()
+        {
+            result = null;
+            downloadHandler = null;
+        }
     }
 
     /// <summary>A coroutine yielding it waits for isDone.</summary>
