@@ -803,6 +803,7 @@ public class LuaHelper
         tex.Compress(true);//压缩幅度
         Debug.Log(string.Format("截屏了一张图片1111111111111111:", 0));
         File.WriteAllBytes(path1, i);
+        UnityEngine.Object.Destroy(tex);
         ///优化点 加入超时处理（一些机器可能会因为沙盒问题 不保存
         float time = Time.time;
         bool b = false;
@@ -826,7 +827,7 @@ public class LuaHelper
             //屏幕旋转问题（处理完保存 处理好回调 回调传递本地地址 以及需要上传的oss地址
             if (isRotation)
             {
-                SingletonMono<CoroutineController>.Instance.StartCoroutine(LuaHelper.RotationTexture(path1, LuaHelper.WeChatSharePng));
+                SingletonMono<CoroutineController>.Instance.StartCoroutine(LuaHelper.RotationTexture(path1, callback));
             }
             else
             {
@@ -852,12 +853,15 @@ public class LuaHelper
 
         if (www.isDone && www.error == null)
         {
-            Texture2D tempImage = LuaHelper.RotateTexture2DShare(www.texture);//得到的是一张传进来图片路径编码的贴图
+            Texture2D wwwImage = www.texture;
+            Texture2D tempImage = LuaHelper.RotateTexture2DShare(wwwImage);//得到的是一张传进来图片路径编码的贴图
+            UnityEngine.Object.Destroy(wwwImage);
 
             if (tempImage != null)
             {
                 byte[] bytes = tempImage.EncodeToPNG();//文件是PNg格式的
                 File.WriteAllBytes(url, bytes);
+                UnityEngine.Object.Destroy(tempImage);
                 isComplete = true;
             }
             else
@@ -871,6 +875,7 @@ public class LuaHelper
         {
             error = www.error;
         }
+        www.Dispose();
 
 
         if (!isComplete)
