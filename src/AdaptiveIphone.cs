@@ -38,12 +38,12 @@ public class AdaptiveIphone : MonoBehaviour
     {
         float width = Screen.width;
         float height = Screen.height;
-        float rWith = screenHeight*width/height;
+        float rWidth = screenHeight*width/height;
         for (int i = 0; i < transform.childCount; i++)
         {
 
            
-            transform.GetChild(i).GetComponent<RectTransform>().sizeDelta = new Vector2(rWith,screenHeight);
+            transform.GetChild(i).GetComponent<RectTransform>().sizeDelta = new Vector2(rWidth,screenHeight);
         }
 
     }

@@ -5,11 +5,11 @@ public class AdaptiveScreen : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        RectTransform scale = GetComponent<RectTransform>();
-        if (scale.rect.height < 1280f)
+        RectTransform rectTransform = GetComponent<RectTransform>();
+        if (rectTransform.rect.height < 1280f)
         {
-            CanvasScaler canvasScale = GetComponent<CanvasScaler>();
-            canvasScale.matchWidthOrHeight = 1f;
+            CanvasScaler canvasScaler = GetComponent<CanvasScaler>();
+            canvasScaler.matchWidthOrHeight = 1f;
         }
         else
         {

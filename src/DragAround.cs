@@ -14,17 +14,17 @@ public class DragAround : MonoBehaviour ,IBeginDragHandler ,IDragHandler, IEndDr
     /// <summary>
     /// 转盘转动动画
     /// </summary>
-    private  Tweener moveTwenner;
-    private int temp;
+    private  Tweener moveTweener;
+    private int step;
     
     public void OnBeginDrag(PointerEventData eventData)
     {
         m_BeginPoint = eventData.position;
-        if (moveTwenner != null)
+        if (moveTweener != null)
         {
             // Kill(false) stops the settling tween without jumping to its end, so a new drag
             // starts from the current angle.
-            moveTwenner.Kill(false);
+            moveTweener.Kill(false);
         }
     }
 
@@ -49,17 +49,17 @@ public class DragAround : MonoBehaviour ,IBeginDragHandler ,IDragHandler, IEndDr
         
          // eulerAngles.z lies in 0 to 360. The angle is rounded to the nearest step: 130 gives 3,
          // and 350 gives 9, which is 360, the same position as 0.
-         float aa = transform.localRotation.eulerAngles.z;
-         if (aa > 0)
+         float angle = transform.localRotation.eulerAngles.z;
+         if (angle > 0)
          {
-             temp = aa % 40 > 20 ? (int)aa / 40 + 1 : (int)aa / 40;
+             step = angle % 40 > 20 ? (int)angle / 40 + 1 : (int)angle / 40;
          }
          else
          {
-             temp = aa % 40 < -20 ? (int)aa / 40 - 1 : (int)aa / 40;
+             step = angle % 40 < -20 ? (int)angle / 40 - 1 : (int)angle / 40;
          }
-        moveTwenner= transform.DOLocalRotate(new Vector3(0, 0, temp * 40),1, RotateMode.Fast);
-        moveTwenner.onComplete = completeTweenEvent;
+        moveTweener= transform.DOLocalRotate(new Vector3(0, 0, step * 40),1, RotateMode.Fast);
+        moveTweener.onComplete = completeTweenEvent;
 
     }
 
@@ -71,11 +71,11 @@ public class DragAround : MonoBehaviour ,IBeginDragHandler ,IDragHandler, IEndDr
         
         // Steps 0 and 9 both map to segment 9, and any other step gives 9 - step, so step 3 gives
         // 6.
-        if (temp == 0)
+        if (step == 0)
         {
-            temp = 9;
+            step = 9;
         }
-        temp = 9 - temp == 0 ? 9 : 9 - temp;
-        LuaManager.Instance.CallFunction("UIDestinyChildListModule.aroundLevelPanel", temp);
+        step = 9 - step == 0 ? 9 : 9 - step;
+        LuaManager.Instance.CallFunction("UIDestinyChildListModule.aroundLevelPanel", step);
     }
 }

@@ -14,7 +14,6 @@ public static class ExtensionTool
     {
         // separator is a regular expression, so characters such as . or | need escaping. Letter
         // case is ignored when matching.
-        string[] arr = Regex.Split(str,separator, RegexOptions.IgnoreCase);
-        return arr;
+        return Regex.Split(str,separator, RegexOptions.IgnoreCase);
     }
 }

@@ -11,10 +11,10 @@ public class FindEffectShader : MonoBehaviour
             Shader shader = Shader.Find(name);
 
             ParticleSystem particle = gameObject.GetComponent<ParticleSystem>();
-            Renderer mater = particle.GetComponent<Renderer>();
-            if (mater != null && shader != null)
+            Renderer particleRenderer = particle.GetComponent<Renderer>();
+            if (particleRenderer != null && shader != null)
             {
-                mater.material.shader = shader;
+                particleRenderer.material.shader = shader;
             }
         }
     }

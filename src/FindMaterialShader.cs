@@ -16,12 +16,12 @@ public class FindMaterialShader : MonoBehaviour
             Shader shader = Shader.Find(name);
             if (shader != null)
             {
-                MeshRenderer partical = gameObject.GetComponent<MeshRenderer>();
-                if (partical && partical.material != null)
-                    partical.material.shader = shader;
-                if (partical && partical.materials != null)
+                MeshRenderer meshRenderer = gameObject.GetComponent<MeshRenderer>();
+                if (meshRenderer && meshRenderer.material != null)
+                    meshRenderer.material.shader = shader;
+                if (meshRenderer && meshRenderer.materials != null)
                 {
-                    foreach (Material material in partical.materials)
+                    foreach (Material material in meshRenderer.materials)
                     {
                         material.shader = shader;
                     }

@@ -18,17 +18,17 @@ public class TargetClickTest : Image
 
         // Accepts points inside the lines y = ±x/√3 ± 39. Alone they form a rhombus with corners
         // at (0, ±39) and (±67.5, 0).
-        bool isLeftTop = -1f / Mathf.Sqrt(3f) * vec.x + 39f - vec.y > 0f ? true : false;
-        bool isRigheTop = 1f / Mathf.Sqrt(3f) * vec.x + 39f - vec.y > 0f ? true : false;
-        bool isLeftBottom = -1f / Mathf.Sqrt(3f) * vec.x - 39 - vec.y < 0f ? true : false;
-        bool isRigheBottom = 1f / Mathf.Sqrt(3f) * vec.x - 39 - vec.y < 0f ? true : false;
+        bool isLeftTop = -1f / Mathf.Sqrt(3f) * vec.x + 39f - vec.y > 0f;
+        bool isRightTop = 1f / Mathf.Sqrt(3f) * vec.x + 39f - vec.y > 0f;
+        bool isLeftBottom = -1f / Mathf.Sqrt(3f) * vec.x - 39 - vec.y < 0f;
+        bool isRightBottom = 1f / Mathf.Sqrt(3f) * vec.x - 39 - vec.y < 0f;
 
 
 
         if (isLeftTop &&
-            isRigheTop &&
+            isRightTop &&
             isLeftBottom &&
-            isRigheBottom) {
+            isRightBottom) {
             return true;
         
         }
