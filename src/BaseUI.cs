@@ -166,13 +166,13 @@ public abstract class BaseUI : MonoBehaviour
 
         Loom.QueueOnMainThread(() =>
         {
-            SingletonMono<CoroutineController>.Instance.StartCoroutine(LoadDataAysn(uiParams));
+            SingletonMono<CoroutineController>.Instance.StartCoroutine(LoadDataAsync(uiParams));
             OnPlayUISound();
         });
 
     }
 
-    private IEnumerator LoadDataAysn(params object[] uiParams)
+    private IEnumerator LoadDataAsync(params object[] uiParams)
     {
         yield return new WaitForSeconds(0f);
         if (State == EnumObjectState.Loading)//确保没被取消加载

@@ -9,7 +9,7 @@ public class LuaBaseUI : BaseUI
     /// </summary>
     internal static float lastGCTime = 0;
     internal const float GCInterval = 1;
-    System.Action<object> UpAction =null;
+    System.Action<object> updateAction =null;
     protected override void SetUI(object[] uiParams)
     {
         LuaManager.Instance.CallFunction(name + ".SetUI", uiParams);
@@ -22,7 +22,7 @@ public class LuaBaseUI : BaseUI
 	void Start () 
     {
         LuaManager.Instance.CallFunction(name + ".Start", gameObject);
-        UpAction = LuaManager.Instance.GetActionScript(name + ".Update");
+        updateAction = LuaManager.Instance.GetActionScript(name + ".Update");
     }
     private void OnEnable()
     {
@@ -35,9 +35,9 @@ public class LuaBaseUI : BaseUI
 	// Update is called once per frame
     void Update()
     {
-        if (UpAction != null)
+        if (updateAction != null)
         {
-            UpAction(gameObject);
+            updateAction(gameObject);
         }
 		if (Time.time - lastGCTime > GCInterval)
 		{

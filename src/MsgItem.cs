@@ -11,7 +11,7 @@ public class MsgItem : MonoBehaviour
 
     private Text MsgLabel;
 
-    Tweener twer;
+    Tweener tweener;
 
     void Awake()
     {
@@ -24,14 +24,14 @@ public class MsgItem : MonoBehaviour
     {
 		this.gameObject.SetActive (true);
         MsgLabel.text = content;
-        twer = this.transform.DOLocalMoveY(this.transform.localPosition.y + 150, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
-        twer.OnComplete(onCompleteHandle);
+        tweener = this.transform.DOLocalMoveY(this.transform.localPosition.y + 150, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
+        tweener.OnComplete(onCompleteHandle);
     }
 
     void onCompleteHandle()
     {
-       var fadeTwer = MsgSp.DOFade(0, 2).SetAutoKill(true).SetEase(Ease.Linear);
-       fadeTwer.OnComplete(()=>{Destroy(this.gameObject);});
+       var fadeTweener = MsgSp.DOFade(0, 2).SetAutoKill(true).SetEase(Ease.Linear);
+       fadeTweener.OnComplete(()=>{Destroy(this.gameObject);});
     }
 
 

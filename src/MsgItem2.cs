@@ -13,7 +13,7 @@ public class MsgItem2 : MonoBehaviour
 
     private Image Icon;
 
-    Tweener twer;
+    Tweener tweener;
 
     private float oldYPos;
 
@@ -35,16 +35,16 @@ public class MsgItem2 : MonoBehaviour
         MsgLabel.text = content;
         LuaController.instance().loadTexture(iconName, Icon);
         targetPos = transform.localPosition.y + 150;
-        twer = transform.DOLocalMoveY(transform.localPosition.y + 150, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
+        tweener = transform.DOLocalMoveY(transform.localPosition.y + 150, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
         onCompleteHandle();
 
-        twer.OnUpdate(onUpdateHandle);
+        tweener.OnUpdate(onUpdateHandle);
     }
 
     private void onCompleteHandle()
     {
-        var fadeTwer = MsgSp.DOFade(0, 2).SetAutoKill(true).SetEase(Ease.Linear).SetDelay(0.6f);
-        fadeTwer.OnComplete(() => { Destroy(this.gameObject); });
+        var fadeTweener = MsgSp.DOFade(0, 2).SetAutoKill(true).SetEase(Ease.Linear).SetDelay(0.6f);
+        fadeTweener.OnComplete(() => { Destroy(this.gameObject); });
     }
 
     /// <summary>
@@ -52,15 +52,15 @@ public class MsgItem2 : MonoBehaviour
     /// </summary>
     public void changTween()
     {
-        if (!twer.IsActive())
+        if (!tweener.IsActive())
         {
-            twer = transform.DOLocalMoveY(transform.localPosition.y + 43, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
+            tweener = transform.DOLocalMoveY(transform.localPosition.y + 43, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
         }
         else
         {
-            twer.Kill();
+            tweener.Kill();
             targetPos = targetPos + 43.0f;
-            twer = transform.DOLocalMoveY(targetPos, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
+            tweener = transform.DOLocalMoveY(targetPos, 0.6f).SetAutoKill(true).SetEase(Ease.OutCirc);
         }
     }
 

@@ -7,15 +7,15 @@ public class UIMsgModule : BaseUI
 {
 
     private GameObject msgItem;
-    private GameObject MsgItem2;
-    Queue<msgC> msg2 = new Queue<msgC>();
-    bool isTheStop = true;
+    private GameObject msgItem2;
+    Queue<IconMsg> iconMsgQueue = new Queue<IconMsg>();
+    bool isQueueStopped = true;
 
     void Awake()
     {
         msgItem = DisplayUtil.GetChild(this.gameObject, "MsgItem");
 
-        MsgItem2 = DisplayUtil.GetChild(this.gameObject, "MsgItem2");
+        msgItem2 = DisplayUtil.GetChild(this.gameObject, "MsgItem2");
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public class UIMsgModule : BaseUI
     void OnEnable()
     {
         Singleton<UIManager>.Instance.LayerChange(gameObject, EnumLayer.PopWindow);
-        if (!isTheStop)
+        if (!isQueueStopped)
         {
             StartCoroutine("ShowMsg2Thread");//隐藏时停掉的消息协程，显示时接着播
         }
@@ -61,14 +61,14 @@ public class UIMsgModule : BaseUI
     public void ShowMsg(string content)
     {
 
-        GameObject gameObject = GameObject.Instantiate(msgItem.gameObject) as GameObject;
-        if (gameObject != null)
+        GameObject itemObject = GameObject.Instantiate(msgItem);
+        if (itemObject != null)
         {
-            MsgItem msgItem = gameObject.AddComponent<MsgItem>();
-            gameObject.transform.SetParent(transform);
-            gameObject.transform.localScale = Vector3.one;
-            gameObject.transform.localPosition = Vector3.zero;
-            msgItem.ShowMsg(content);
+            MsgItem item = itemObject.AddComponent<MsgItem>();
+            itemObject.transform.SetParent(transform);
+            itemObject.transform.localScale = Vector3.one;
+            itemObject.transform.localPosition = Vector3.zero;
+            item.ShowMsg(content);
         }
     }
 
@@ -79,8 +79,8 @@ public class UIMsgModule : BaseUI
 
     public void ShowMsg2(string content, string iconName)
     {
-        msg2.Enqueue(new msgC(content, iconName));
-        if (isTheStop)
+        iconMsgQueue.Enqueue(new IconMsg(content, iconName));
+        if (isQueueStopped)
         {
             StartCoroutine("ShowMsg2Thread");
         }
@@ -88,22 +88,22 @@ public class UIMsgModule : BaseUI
 
     public IEnumerator ShowMsg2Thread()
     {
-        isTheStop = false;
-        while (msg2.Count > 0)
+        isQueueStopped = false;
+        while (iconMsgQueue.Count > 0)
         {
-            msgC msg = msg2.Dequeue();
-            GameObject gameObject = GameObject.Instantiate(MsgItem2.gameObject) as GameObject;
-            if (gameObject != null)
+            IconMsg msg = iconMsgQueue.Dequeue();
+            GameObject itemObject = GameObject.Instantiate(msgItem2);
+            if (itemObject != null)
             {
-                MsgItem2 msgItem = gameObject.AddComponent<MsgItem2>();
-                gameObject.transform.SetParent(transform);
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.transform.localPosition = Vector3.zero;
-                msgItem.ShowMsg(msg.content, msg.iconImage);
+                MsgItem2 item = itemObject.AddComponent<MsgItem2>();
+                itemObject.transform.SetParent(transform);
+                itemObject.transform.localScale = Vector3.one;
+                itemObject.transform.localPosition = Vector3.zero;
+                item.ShowMsg(msg.content, msg.iconImage);
             }
             yield return new WaitForSeconds(0.3f);
         }
-        isTheStop = true;
+        isQueueStopped = true;
     }
 
 
@@ -112,11 +112,11 @@ public class UIMsgModule : BaseUI
 /// <summary>
 /// 消息类型
 /// </summary>
-public class msgC
+public class IconMsg
 {
     public string content;
     public string iconImage;
-    public msgC(string m_content, string m_iconImage)
+    public IconMsg(string m_content, string m_iconImage)
     {
         content = m_content;
         iconImage = m_iconImage;
