@@ -68,21 +68,21 @@ public class LuaController : Controller
 		
 		AddGateServerListener (code, OnMsgLuaFunction);
 	}
-	public void OnMsgLuaFunction(ClientResponse reponse)
+	public void OnMsgLuaFunction(ClientResponse response)
     {
         LuaFunction _function = null;
 		
-		if(luaFuntions.TryGetValue(reponse.headCode , out _function ))
+		if(luaFuntions.TryGetValue(response.headCode , out _function ))
         {
 
             // A null entry is logged instead of called; an unregistered code only logs info.
             if (_function != null)
             {
-                _function.Call(reponse.message);
+                _function.Call(response.message);
             }
             else
             {
-                LogUtil.error("lua函数出错  LuaFunction error   .."+" headCode="+reponse.headCode);
+                LogUtil.error("lua函数出错  LuaFunction error   .."+" headCode="+response.headCode);
 			}
 			return;
 		}
@@ -149,28 +149,28 @@ public class LuaController : Controller
 
         AddHttpServerListener(code, OnHttpLuaFunction);
     }
-    public void OnHttpLuaFunction(ClientResponse reponse)
+    public void OnHttpLuaFunction(ClientResponse response)
     {
         LuaFunction _function = null;
 
-        if (luaFuntionStr.TryGetValue(reponse.httpUrl, out _function))
+        if (luaFuntionStr.TryGetValue(response.httpUrl, out _function))
         {
 
             if (_function != null)
             {
                 // The second Lua argument is httpUrl2 when it is set, otherwise m_param.
-                if (string.IsNullOrEmpty(reponse.httpUrl2))
+                if (string.IsNullOrEmpty(response.httpUrl2))
                 {
-                    _function.Call(reponse.message, reponse.m_param);
+                    _function.Call(response.message, response.m_param);
                 }
                 else
                 {
-                    _function.Call(reponse.message, reponse.httpUrl2);
+                    _function.Call(response.message, response.httpUrl2);
                 }
             }
             else
             {
-                LogUtil.error("lua函数出错  LuaFunction error   .." + " headCode=" + reponse.headCode);
+                LogUtil.error("lua函数出错  LuaFunction error   .." + " headCode=" + response.headCode);
             }
             return;
         }
@@ -236,8 +236,8 @@ public class LuaController : Controller
 
         MD5CryptoServiceProvider md5CSP = new MD5CryptoServiceProvider();
 
-        byte[] inputBytes2223 = Encoding.UTF8.GetBytes(gValues);
-        byte[] md5Bytes = md5CSP.ComputeHash(inputBytes2223, 0, inputBytes2223.Length);
+        byte[] inputBytes = Encoding.UTF8.GetBytes(gValues);
+        byte[] md5Bytes = md5CSP.ComputeHash(inputBytes, 0, inputBytes.Length);
 
         md5CSP.Clear();
 
@@ -423,11 +423,11 @@ public class LuaController : Controller
             }
             else
             {
-                Texture2D text = www.texture;
-                byte[] bytes = text.EncodeToPNG();
+                Texture2D texture = www.texture;
+                byte[] bytes = texture.EncodeToPNG();
                 // The sprite covers the whole texture, with its pivot at the bottom-left corner.
-                Sprite sp = Sprite.Create(text,
-                   new Rect(0, 0, text.width, text.height), new Vector2(0, 0));
+                Sprite sp = Sprite.Create(texture,
+                   new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
                 if (_image != null)
                 {
@@ -447,9 +447,7 @@ public class LuaController : Controller
 	}
 	public Sprite GetSprite(string path)
 	{
-		Sprite sp = null;
-		sp = Resources.Load (path,typeof(Sprite)) as Sprite;
-		return sp;
+		return Resources.Load (path,typeof(Sprite)) as Sprite;
 	}
 	public void LogUtils(string data)
 	{
@@ -469,15 +467,15 @@ public class LuaController : Controller
 	}
 	public int SetLayerBestTop(Transform transF)
 	{
-		int minValue = 0;
+		int topIndex = 0;
 		//找到最大的SiblingIndex
 		int childIndex = transF.childCount - 1;
 		if (childIndex >= 0)
 		{
 			Transform childTransform = transF.GetChild(childIndex);
-			minValue = childTransform.transform.GetSiblingIndex();
+			topIndex = childTransform.GetSiblingIndex();
 		}
-		return minValue;
+		return topIndex;
 	}
 	public void loadTexture(string name,Image image)
     {
@@ -721,10 +719,10 @@ public class LuaController : Controller
 
                 if (paramList[0] is SpriteRenderer)
                 {
-                    SpriteRenderer image = (SpriteRenderer)paramList[0];
+                    SpriteRenderer spriteRenderer = (SpriteRenderer)paramList[0];
                     Sprite sp = asset.assetBundle.LoadAsset<Sprite>(info.id);
 
-                    image.sprite = sp;
+                    spriteRenderer.sprite = sp;
                     info.assetParams.RemoveAt(0);
 
 
@@ -848,10 +846,10 @@ public class LuaController : Controller
 
                 if (paramList[0] is Animator)
                 {
-                    Animator image = (Animator)paramList[0];
+                    Animator animator = (Animator)paramList[0];
                     RuntimeAnimatorController ac = asset.assetBundle.LoadAsset<RuntimeAnimatorController>(info.id);
 
-                    image.runtimeAnimatorController = ac;
+                    animator.runtimeAnimatorController = ac;
                     info.assetParams.RemoveAt(0);
 
 
