@@ -179,13 +179,13 @@ public class LuaHelper
     /// <returns></returns>
     public static bool GetUI(string name)
     {
-        bool isNull = false;
+        bool exists = false;
         GameObject uiGo = Singleton<UIManager>.Instance.GetUIGameObject(name);
         if (uiGo != null)
         {
-            isNull = true;
+            exists = true;
         }
-        return isNull;
+        return exists;
     }
 
     /// <summary>
@@ -434,10 +434,10 @@ public class LuaHelper
         Application.OpenURL(URL);
     }
 
-    public static string GetTimeBySecond(long second)
+    public static string GetTimeBySecond(long millisecond)
     {
         System.DateTime dateTime = new System.DateTime(1970, 1, 1, 0, 0, 0);
-        long lTime = dateTime.Ticks + (second * 10000);
+        long lTime = dateTime.Ticks + (millisecond * TimeSpan.TicksPerMillisecond);
         System.DateTime newdate = new System.DateTime(lTime).AddHours(8);
         string dateStr = newdate.ToString("yyyy-MM-dd HH:mm");
         return dateStr;
@@ -456,9 +456,7 @@ public class LuaHelper
     /// </summary>
     public static int GetPlatFormType()
     {
-        int value = 0;
-        value = 1;
-        return value;
+        return 1;
     }
 
     /// <summary>
@@ -563,7 +561,7 @@ public class LuaHelper
     {
         System.Guid guid = Guid.NewGuid();
         int value = guid.GetHashCode();
-        System.Random r_1 = new System.Random(value);
+        System.Random random = new System.Random(value);
 
         int[] result = new int[length];
         for (int i = 0; i < length; i++)
@@ -574,7 +572,7 @@ public class LuaHelper
         int n = length;
         for (int j = 0; j < length; j++)
         {
-            int index = r_1.Next(0, n);
+            int index = random.Next(0, n);
             result_value[j] = result[index];
             result[index] = result[n - 1];
             n--;
@@ -661,8 +659,8 @@ public class LuaHelper
         GameObject sdkObj = GameObject.Find("GameMain");
         if (sdkObj != null)
         {
-            var huManger = sdkObj.GetComponent<HUmengManager>();
-            if (huManger == null)
+            var huManager = sdkObj.GetComponent<HUmengManager>();
+            if (huManager == null)
             {
                 return;
             }
@@ -683,7 +681,7 @@ public class LuaHelper
                     loginName = "FaceBook登录";
                     break;
             }
-            huManger.onProfileSignIn("Google", loginName);
+            huManager.onProfileSignIn("Google", loginName);
         }
     }
 
@@ -779,18 +777,13 @@ public class LuaHelper
     }
     public static string GetPictureName()
     {
-        DateTime n_dt = System.DateTime.Now;
-        string sdt = string.Empty;
-        sdt = n_dt.ToString("ddHHmmss");
-        return sdt;
+        return System.DateTime.Now.ToString("ddHHmmss");
     }
 
     // 截屏
     public static IEnumerator CaptureScreenshot(string path, bool isRotation,Action<bool, string,string> callback)
     {
-        string path1 = path;//保存图片
-        string sPicName = path;/////  C# 处理         
-        sPicName = path.Replace(Application.persistentDataPath + "/", string.Empty);
+        string sPicName = path.Replace(Application.persistentDataPath + "/", string.Empty);
         yield return new WaitForEndOfFrame();
 
         int width = Screen.width;
@@ -799,24 +792,24 @@ public class LuaHelper
         Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, false);
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         //将图片保存至保存至硬盘（不保存到内存中） 
-        byte[] i = tex.EncodeToJPG(30);
+        byte[] bytes = tex.EncodeToJPG(30);
         tex.Compress(true);//压缩幅度
         Debug.Log(string.Format("截屏了一张图片1111111111111111:", 0));
-        File.WriteAllBytes(path1, i);
+        File.WriteAllBytes(path, bytes);
         UnityEngine.Object.Destroy(tex);
         ///优化点 加入超时处理（一些机器可能会因为沙盒问题 不保存
         float time = Time.time;
-        bool b = false;
+        bool exists = false;
         float useTime = 0;
         yield return new WaitUntil(() =>
         {
-            b = System.IO.File.Exists(path1);
+            exists = System.IO.File.Exists(path);
             useTime = Time.time - time;
-            return b || useTime > 3;
+            return exists || useTime > 3;
         });
 
-        string backPath = path1;
-        if (!b)
+        string backPath = path;
+        if (!exists)
         {
             backPath = "截屏出错！";
             GameController.popwin.ShowProgram1("截屏出错！", null);
@@ -827,12 +820,12 @@ public class LuaHelper
             //屏幕旋转问题（处理完保存 处理好回调 回调传递本地地址 以及需要上传的oss地址
             if (isRotation)
             {
-                SingletonMono<CoroutineController>.Instance.StartCoroutine(LuaHelper.RotationTexture(path1, callback));
+                SingletonMono<CoroutineController>.Instance.StartCoroutine(LuaHelper.RotationTexture(path, callback));
             }
             else
             {
                 //微信朋友圈需要双端一起旋转 此处只能处理一端 
-                callback(b, backPath, sPicName);
+                callback(exists, backPath, sPicName);
             }
 
         }
@@ -844,8 +837,7 @@ public class LuaHelper
         bool isComplete = false;
         string error = string.Empty;
 
-        string locatPath = url;
-        locatPath = url.Replace(Application.persistentDataPath + "/", string.Empty);
+        string locatPath = url.Replace(Application.persistentDataPath + "/", string.Empty);
 
         string filePath = "file:///" + url;//必须字符串“file:///”开头
         WWW www = new WWW(filePath); //传进来的路径为 file:///xxxxxxxx/xxxx/xxx.jpg
@@ -925,15 +917,15 @@ public class LuaHelper
         }
 
         Canvas nCanvas = obj.GetComponent<Canvas>();
-        GraphicRaycaster nGrance = obj.GetComponent<GraphicRaycaster>();
+        GraphicRaycaster nRaycaster = obj.GetComponent<GraphicRaycaster>();
 
         if (nCanvas == null)
         {
             nCanvas = obj.AddComponent<Canvas>();
         }
-        if (nGrance == null)
+        if (nRaycaster == null)
         {
-            nGrance = obj.AddComponent<GraphicRaycaster>();
+            nRaycaster = obj.AddComponent<GraphicRaycaster>();
         }
         nCanvas.overrideSorting = true;
         nCanvas.sortingOrder = order;
