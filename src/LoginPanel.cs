@@ -29,7 +29,7 @@ public class LoginPanel : MonoBehaviour
 
 
         }
-        shareSdk.authHandler = new ShareSDK.EventHandler(GetauthHandler);
+        shareSdk.authHandler = new ShareSDK.EventHandler(GetAuthHandler);
         shareSdk.showUserHandler = new ShareSDK.EventHandler(GetUserInfoResultHandle);
         addEventListener();
     }
@@ -58,12 +58,10 @@ public class LoginPanel : MonoBehaviour
             return;
         }
         GlobalDataScript.showLoadUI(true);
-        bool IsWechat = shareSdk.IsAuthorized(PlatformType.WeChat);
-        if (IsWechat)//微信可用且已经授权
+        if (shareSdk.IsAuthorized(PlatformType.WeChat))//微信可用且已经授权
         {
             //已经授权存储用户信息,跳转主界面
-            Hashtable xiaoxi = shareSdk.GetAuthInfo(PlatformType.WeChat);
-            WeiXinLogin(xiaoxi);
+            WeiXinLogin(shareSdk.GetAuthInfo(PlatformType.WeChat));
 
         }
         else//微信可用但没有授权
@@ -124,24 +122,21 @@ public class LoginPanel : MonoBehaviour
     ///  <param name="state">返回状态，Success：成功，Fail：失败，Cancel：取消</param>
     ///  <param name="type">返回平台</param>
     ///  <param name="data">错误描述信息在 error key 返回</param>
-    private void GetauthHandler(int reqID, ResponseState state, PlatformType type, Hashtable data)
+    private void GetAuthHandler(int reqID, ResponseState state, PlatformType type, Hashtable data)
     {
         if (state == cn.sharesdk.unity3d.ResponseState.Success)
         {
             if (type == PlatformType.QQ)
             {
-                Hashtable res1 = shareSdk.GetAuthInfo(PlatformType.QQ);
-                QQLogin(res1);
+                QQLogin(shareSdk.GetAuthInfo(PlatformType.QQ));
             }
             else if (type == PlatformType.WeChat)
             {
-                Hashtable res3 = shareSdk.GetAuthInfo(PlatformType.WeChat);
-                WeiXinLogin(res3);
+                WeiXinLogin(shareSdk.GetAuthInfo(PlatformType.WeChat));
             }
             else if (type == PlatformType.Facebook)
             {
-                Hashtable res4 = shareSdk.GetAuthInfo(PlatformType.Facebook);
-                FaceBookLogin(res4);
+                FaceBookLogin(shareSdk.GetAuthInfo(PlatformType.Facebook));
             }
 
         }
@@ -204,20 +199,20 @@ public class LoginPanel : MonoBehaviour
     /// <summary>
     /// 授权失败回调函数
     /// </summary>
-    public void AuthorizeFail(PlatformType PingTai)
+    public void AuthorizeFail(PlatformType platform)
     {
         //关闭加载界面
         GlobalDataScript.showLoadUI(false);
         //取消授权
-        if (PingTai == PlatformType.WeChat)
+        if (platform == PlatformType.WeChat)
         {
             shareSdk.CancelAuthorize(PlatformType.WeChat);
         }
-        else if (PingTai == PlatformType.QQ)
+        else if (platform == PlatformType.QQ)
         {
             shareSdk.CancelAuthorize(PlatformType.QQ);
         }
-        else if (PingTai == PlatformType.Facebook)
+        else if (platform == PlatformType.Facebook)
         {
             shareSdk.CancelAuthorize(PlatformType.Facebook);
         }
@@ -244,12 +239,10 @@ public class LoginPanel : MonoBehaviour
             return;
         }
         GlobalDataScript.showLoadUI(true);
-        bool QQ = shareSdk.IsAuthorized(PlatformType.QQ);
-        if (QQ)//判断QQ客户端是否可用且有授权
+        if (shareSdk.IsAuthorized(PlatformType.QQ))//判断QQ客户端是否可用且有授权
         {
             //已经授权存储用户信息,跳转主界面
-            Hashtable xiaoxi = shareSdk.GetAuthInfo(PlatformType.QQ);
-            QQLogin(xiaoxi);
+            QQLogin(shareSdk.GetAuthInfo(PlatformType.QQ));
         }
         else//qq客户端可用但没有授权
         {
@@ -299,12 +292,10 @@ public class LoginPanel : MonoBehaviour
             return;
         }
         GlobalDataScript.showLoadUI(true);
-        bool FB = shareSdk.IsAuthorized(PlatformType.Facebook);
-        if (FB)//Facebook客户端可用且有授权
+        if (shareSdk.IsAuthorized(PlatformType.Facebook))//Facebook客户端可用且有授权
         {
             //已经授权存储用户信息,跳转主界面
-            Hashtable xiaoxi = shareSdk.GetAuthInfo(PlatformType.Facebook);
-            FaceBookLogin(xiaoxi);
+            FaceBookLogin(shareSdk.GetAuthInfo(PlatformType.Facebook));
         }
         else//Facebook客户端可用但没有授权
         {//调SDK方法引导授权
