@@ -51,9 +51,9 @@ public class AccountCheck
     {
         bool result = false;
 
-        int Namelong = GetStringLength(userName);
+        int nameLength = GetStringLength(userName);
 
-        if (Namelong < 4 || !Regex.IsMatch(userName, "^([\u4e00-\u9fa5A-Za-z_0-9]{0,})$"))
+        if (nameLength < 4 || !Regex.IsMatch(userName, "^([\u4e00-\u9fa5A-Za-z_0-9]{0,})$"))
         {
             result = false;
         }
@@ -107,7 +107,7 @@ public class AccountCheck
         {
             return false;//生日验证
         }
-        string[] arrVarifyCode = "1,0,x,9,8,7,6,5,4,3,2".Split(',');
+        string[] arrVerifyCode = "1,0,x,9,8,7,6,5,4,3,2".Split(',');
         string[] Wi = "7,9,10,5,8,4,2,1,6,3,7,9,10,5,8,4,2".Split(',');
         char[] Ai = idNumber.Remove(17).ToCharArray();
         int sum = 0;
@@ -117,7 +117,7 @@ public class AccountCheck
         }
         int y = -1;
         Math.DivRem(sum, 11, out y);
-        if (arrVarifyCode[y] != idNumber.Substring(17, 1).ToLower())
+        if (arrVerifyCode[y] != idNumber.Substring(17, 1).ToLower())
         {
               return false;//校验码验证 
         }

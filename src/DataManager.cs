@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System;
 using UnityEngine;
     
     public class DataManager
@@ -38,8 +37,8 @@ using UnityEngine;
 
         public void AddConfigResource(string name)
         {
-            JSONInfo info_ = new JSONInfo(name, name, 1, "config/" + name + ".json");
-            configBag.addResource(info_,1);
+            JSONInfo info = new JSONInfo(name, name, 1, "config/" + name + ".json");
+            configBag.addResource(info,1);
         }
 
         public void load()
@@ -63,14 +62,6 @@ using UnityEngine;
 
             isLoaded = true;
 
-            try
-            {
-            }
-            catch (Exception e)
-            {
-                LogUtil.info("配置文件加载错误！！" + e.ToString());
-                throw;
-            }
             if (onConfigLoadComplete != null)
             {
                 onConfigLoadComplete();
