@@ -38,49 +38,47 @@ public class ChangeBigandSmall : MonoBehaviour
         // Position is clamped on every frame with at least one touch, including during a pinch.
         // The bounds use the scale from before this frame's pinch, so they trail the zoom by one
         // frame.
-        Vector3 temp = transform.localPosition;
+        Vector3 position = transform.localPosition;
         //按住拖动大小只能为1
         if (Input.touchCount == 1)
         {
             Touch touch = Input.GetTouch(0);
             Vector2 deltaPos = touch.deltaPosition;
-            temp = transform.localPosition + new Vector3(deltaPos.x, deltaPos.y, 0);
+            position = transform.localPosition + new Vector3(deltaPos.x, deltaPos.y, 0);
         }
 
         //此处判断边界移动
-        float scaleTemp;
         // The horizontal limit is half the scaled width minus 360. For example, width 1000 at
         // scale 1 gives 500 - 360 = 140, so x stays within -140 to 140.
-        Vector3 scaleTem = transform.localScale;
-        scaleTemp = scaleTem.x;
+        float scaleX = transform.localScale.x;
         //此处为判断边界移动
         //此处为判断横向移动
-        double transCountX = (GetComponent<RectTransform>().sizeDelta.x * scaleTemp * 0.5) - 360;
+        double transCountX = (GetComponent<RectTransform>().sizeDelta.x * scaleX * 0.5) - 360;
         //此处开始判断上下移动
-        double transCountY = (GetComponent<RectTransform>().sizeDelta.y * scaleTemp * 0.5) - 640;
+        double transCountY = (GetComponent<RectTransform>().sizeDelta.y * scaleX * 0.5) - 640;
         // The vertical limit is half the scaled height minus 640, and the lower limit sits 200
         // further down. Height 1600 at scale 1 gives 160, so y stays within -360 to 160.
-        if (temp.x > transCountX)
+        if (position.x > transCountX)
         {
-            temp.x = (float) transCountX;
+            position.x = (float) transCountX;
         }
 
-        if (temp.x < transCountX * -1)
+        if (position.x < transCountX * -1)
         {
-            temp.x = (float) transCountX * -1;
+            position.x = (float) transCountX * -1;
         }
 
-        if (temp.y > transCountY)
+        if (position.y > transCountY)
         {
-            temp.y = (float) transCountY;
+            position.y = (float) transCountY;
         }
 
-        if (temp.y < transCountY * -1 - 200)
+        if (position.y < transCountY * -1 - 200)
         {
-            temp.y = (float) transCountY * -1 - 200;
+            position.y = (float) transCountY * -1 - 200;
         }
 
-        transform.localPosition = temp;
+        transform.localPosition = position;
 
 
         if (Input.touchCount > 1)
@@ -148,11 +146,11 @@ public class ChangeBigandSmall : MonoBehaviour
             return;
         }
 
-        Vector3 temp = transform.localScale;
-        Vector3 tempVt = new Vector3(temp.x + scroll, temp.y + scroll, temp.z + scroll);
-        if (tempVt.x > 0.33f && tempVt.y > 0.33f && tempVt.z > 0.33f)
+        Vector3 localScale = transform.localScale;
+        Vector3 scale = new Vector3(localScale.x + scroll, localScale.y + scroll, localScale.z + scroll);
+        if (scale.x > 0.33f && scale.y > 0.33f && scale.z > 0.33f)
         {
-            transform.localScale = tempVt;
+            transform.localScale = scale;
         }
         else
         {

@@ -102,15 +102,15 @@ public class HttpManager : SingletonMono<HttpManager>
             Loom.QueueOnMainThread(() =>
             {
 
-                ClientResponse response2 = new ClientResponse();
-                response2.httpUrl = "Status";
-                response2.httpUrl2 = response.httpUrl;
-                response2.message = response.message;
-                response2.data = response.data;
-                response2.status = response.status;
+                ClientResponse statusResponse = new ClientResponse();
+                statusResponse.httpUrl = "Status";
+                statusResponse.httpUrl2 = response.httpUrl;
+                statusResponse.message = response.message;
+                statusResponse.data = response.data;
+                statusResponse.status = response.status;
 				if (param != null && param.Count > 0)
 				{
-                    response2.m_param = JsonConvert.SerializeObject(param);
+                    statusResponse.m_param = JsonConvert.SerializeObject(param);
 				}
 
 
@@ -120,7 +120,7 @@ public class HttpManager : SingletonMono<HttpManager>
                 }
                 else
                 {
-                    HttpEventHandle.Instance._ClientResponseQueue.Enqueue(response2);//过滤通用教程送过来的数据
+                    HttpEventHandle.Instance._ClientResponseQueue.Enqueue(statusResponse);//过滤通用教程送过来的数据
                 }
 
 

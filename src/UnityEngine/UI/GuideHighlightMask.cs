@@ -32,10 +32,10 @@ namespace UnityEngine.UI
         }
 
         //当前范围外拦截点击
-        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        public bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
         { 
             // Returning false inside arrow lets the raycast reach the element under the hole.
-            return !RectTransformUtility.RectangleContainsScreenPoint(arrow, sp, eventCamera);
+            return !RectTransformUtility.RectangleContainsScreenPoint(arrow, screenPoint, eventCamera);
         }
 
         void Update()
