@@ -50,14 +50,14 @@ using UnityEngine;
         private void onLoadedCompleteHandler(ResourceBag bag)
         {
             configBag.mLoadedCompleteHandler -= onLoadedCompleteHandler;
-            List<ResourceInfo> list1 = bag.mCollectAssets;
-            for (int i = 0; i < list1.Count; i++)
+            List<ResourceInfo> assets = bag.mCollectAssets;
+            for (int i = 0; i < assets.Count; i++)
             {
-                if (dicConfig.ContainsKey(list1[i].id))
+                if (dicConfig.ContainsKey(assets[i].id))
                 {
-                    dicConfig.Remove(list1[i].id);
+                    dicConfig.Remove(assets[i].id);
                 }
-                dicConfig.Add(list1[i].id, list1[i]);
+                dicConfig.Add(assets[i].id, assets[i]);
             }
 
             isLoaded = true;

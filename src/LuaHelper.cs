@@ -305,30 +305,30 @@ public class LuaHelper
     /// <param name="textContent"></param>
     public static void ChangeTextLength(UnityEngine.UI.Text text, string textContent)
     {
-        int lenth = Encoding.Default.GetBytes(textContent).Length;
+        int byteLength = Encoding.Default.GetBytes(textContent).Length;
         char[] txtchar = textContent.ToCharArray();
-        string str1 = string.Empty;
+        string result = string.Empty;
 
-        if (lenth > 40)
+        if (byteLength > 40)
         {
-            int _length1 = 0, _length2 = 0;
+            int byteCount = 0, charCount = 0;
             for (int i = 0; i < txtchar.Length; i++)
             {
-                if (_length1 > 40)
+                if (byteCount > 40)
                 {
                     break;
                 }
-                _length1 += Encoding.Default.GetBytes(txtchar[i].ToString()).Length;
-                _length2 += 1;
+                byteCount += Encoding.Default.GetBytes(txtchar[i].ToString()).Length;
+                charCount += 1;
             }
-            str1 = textContent.Insert(_length2 - 2, "\n");
+            result = textContent.Insert(charCount - 2, "\n");
 
         }
         else
         {
-            str1 = textContent;
+            result = textContent;
         }
-        text.text = str1.Trim();
+        text.text = result.Trim();
     }
 
     /// <summary>
